@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class RPS_OnlineTxt : MonoBehaviour {
+	
+	void Start ()
+	{
+		
+	}
+	
+	void Update ()
+	{
+		
+	}
+}

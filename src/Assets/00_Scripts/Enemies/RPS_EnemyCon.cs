@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class RPS_EnemyCon : MonoBehaviour {
+	
+	void Start ()
+	{
+		
+	}
+	
+	void Update ()
+	{
+	}
+}

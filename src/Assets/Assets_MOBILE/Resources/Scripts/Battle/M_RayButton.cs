@@ -1,0 +1,57 @@
+using UnityEngine;
+
+public class M_RayButton : MonoBehaviour
+{
+    private tk2dSpriteAnimator ani;
+    private string playBtn = "";
+    private bool lit = false;
+
+    void Start()
+    {
+        ani = GetComponent<tk2dSpriteAnimator>();
+        playBtn = this.name;
+        lit = false;
+    }
+
+    void Update()
+    {
+        if (!Globals.paused)
+        {
+            InputCheck();
+        }
+        ani.Play(playBtn);
+    }
+    void InputCheck()
+    {
+        if (Input.GetMouseButton(0))
+        {
+            RaycastHit rBtn = new RaycastHit();
+
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            if (Physics.Raycast(ray, out rBtn))
+            {
+                if (rBtn.transform.name.Equals(this.name))
+                {
+                    lit = true;
+                }
+                else
+                {
+                    lit = false;
+                }
+
+                if (lit)
+                {
+                    playBtn = this.name + "S";
+                }
+                else
+                {
+                    playBtn = this.name;
+                }
+            }
+        }
+        else
+        {
+            playBtn = this.name;
+        }
+    }
+}

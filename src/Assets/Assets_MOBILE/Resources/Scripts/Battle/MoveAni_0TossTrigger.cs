@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class MoveAni_0TossTrigger : MonoBehaviour {
+
+    bool p1;
+    bool active;
+
+    public bool subObj = false;
+
+    void Start() {
+        active = false;
+    }
+    void Update() {
+
+    }
+    void TossOn(bool bp1) {
+        active = true;
+        p1 = bp1;
+    }
+    void OnTriggerEnter(Collider other)
+    {
+        if (active)
+        {
+            if (((p1) && other.name.Equals("HitBoxP2")) || ((!p1) && other.name.Equals("HitBoxP1")))
+            {
+                if (subObj)
+                {
+                    transform.parent.SendMessage("HitBox");
+                }
+                else
+                {
+                    GameObject.Find(Globals.curMoveObj).SendMessage("HitBox");
+                }
+            }
+        }
+        
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class M_IdleSpriteAni : MonoBehaviour {
+	
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}
