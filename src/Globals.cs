@@ -53,6 +53,10 @@ public static int doorDirection = 1;
 
 public static string routeName = "Pinto Town";
 
+public static float blendShiftX = 0f;
+
+public static float blendShiftY = 0f;
+
 //Battle globals
 
 public static bool inBattle = true;

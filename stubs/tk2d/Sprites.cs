@@ -1,0 +1,59 @@
+// Stand-in for 2D Toolkit's sprites, animator, text mesh and camera (tk2dSprite, tk2dClippedSprite, tk2dSpriteAnimator,
+// tk2dSpriteAnimation, tk2dTextMesh, tk2dCamera). Nothing is drawn: a clip is a blank placeholder that plays for one
+// frame, so the scripts that wait on it go on.
+using UnityEngine;
+
+public class tk2dSprite : Behaviour
+{
+	public bool FlipX { get; set; }
+}
+
+public class tk2dClippedSprite : tk2dSprite
+{
+	public Rect ClipRect { get; set; } = new Rect(0, 0, 1, 1);
+}
+
+public class tk2dSpriteAnimationClip
+{
+	public string name;
+}
+
+public class tk2dSpriteAnimation : Object { }
+
+public class tk2dSpriteAnimator : Behaviour
+{
+	float endTime;
+
+	public tk2dSpriteAnimation Library { get; set; }
+	public tk2dSpriteAnimationClip CurrentClip { get; private set; } = new tk2dSpriteAnimationClip { name = "" };
+
+	public bool Playing => Time.time < endTime;
+
+	public void Play(string name)
+	{
+		if (CurrentClip.name == name && Playing) return;
+		CurrentClip = new tk2dSpriteAnimationClip { name = name };
+		endTime = Time.time + Host.FrameTime;
+	}
+
+	public bool IsPlaying(string name) => CurrentClip.name == name && Playing;
+}
+
+public class tk2dTextMesh : Behaviour
+{
+	string _text = "";
+	public string text
+	{
+		get => _text;
+		set
+		{
+			if (value != _text) Host.Report("text " + name + ": " + value);
+			_text = value;
+		}
+	}
+}
+
+public class tk2dCamera : Behaviour
+{
+	public float ZoomFactor { get; set; } = 1f;
+}
