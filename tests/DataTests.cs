@@ -8,10 +8,7 @@ public class DataTests
 {
 	public DataTests()
 	{
-		Host.SceneBuilder = scene => new GameObject("0MasterMind");
-		Host.Start("Data");
-		Globals.cScene = "Title";
-		Globals.curCSV = " ";
+		Fresh.Start("Title");
 	}
 
 	[Fact]

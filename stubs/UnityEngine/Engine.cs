@@ -26,7 +26,11 @@ namespace UnityEngine
 		public static string loadedLevelName { get; internal set; } = "";
 		public static void LoadLevel(string name) => Host.LoadLevel(name);
 		public static void OpenURL(string url) => Host.Report("url " + url);
-		public static void Quit() => Host.Report("quit");
+		public static void Quit()
+		{
+			Host.Report("quit");
+			Host.QuitRequested = true;
+		}
 	}
 
 	public class TextAsset : Object

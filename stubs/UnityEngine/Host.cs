@@ -28,6 +28,8 @@ namespace UnityEngine
 		// Where the reports go (standard output for the start); every report is also kept in Log.
 		public static TextWriter Output;
 		public static readonly List<string> Log = new List<string>();
+		// Set once the game has called Application.Quit.
+		public static bool QuitRequested;
 		// Keys held by the host, with the time they are let go.
 		internal static readonly Dictionary<KeyCode, float> heldKeys = new Dictionary<KeyCode, float>();
 
@@ -47,6 +49,7 @@ namespace UnityEngine
 			toDestroy.Clear();
 			heldKeys.Clear();
 			Log.Clear();
+			QuitRequested = false;
 			Time.time = 0f;
 			levelToLoad = null;
 			Load(scene);

@@ -13,7 +13,6 @@ public class tk2dButton : Behaviour
 		var button = go ? go.GetComponent<tk2dButton>() : null;
 		if (button == null || !button.enabled)
 		{
-			System.Console.Error.WriteLine("no button " + objectName + " to click");
 			Host.Report("no button " + objectName);
 			return false;
 		}
