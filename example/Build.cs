@@ -37,8 +37,21 @@ namespace Example
 			var button = go.AddComponent<tk2dButton>();
 			button.targetObject = target;
 			button.messageName = message;
-			go.AddComponent<BoxCollider>();
 			return go;
+		}
+
+		public static BoxCollider Box(GameObject go, float width, float height)
+		{
+			var box = go.AddComponent<BoxCollider>();
+			box.size = new Vector3(width, height, 1f);
+			return box;
+		}
+
+		public static T Add<T>(GameObject go, bool enabled = true) where T : Behaviour
+		{
+			var c = go.AddComponent<T>();
+			c.enabled = enabled;
+			return c;
 		}
 
 		// A component that plays sounds: an AudioSource, and blank clips named after its clip fields.

@@ -4,7 +4,7 @@ using static Example.Build;
 
 namespace Example
 {
-	public static class Scenes
+	public static partial class Scenes
 	{
 		public static void Build(string scene)
 		{
@@ -12,6 +12,7 @@ namespace Example
 			{
 				case "Title": Title(true); break;
 				case "Soon": Title(false); break;
+				case "Battle": Battle(); break;
 			}
 		}
 

@@ -85,11 +85,10 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = FrameTime;
 			foreach (var go in objects.ToList()) Awaken(go);
-			foreach (var c in Live())
-				if (!started.Contains(c) && awoken.Contains(c)) { started.Add(c); Call(c, "Start"); }
-			foreach (var c in Live()) Call(c, "FixedUpdate");
+			foreach (var c in Live()) Begin(c);
+			foreach (var c in Live()) { Begin(c); Call(c, "FixedUpdate"); }
 			Physics.Step();
-			foreach (var c in Live()) Call(c, "Update");
+			foreach (var c in Live()) { Begin(c); Call(c, "Update"); }
 			foreach (var co in coroutines.ToList())
 			{
 				if (co.done || !coroutines.Contains(co) || co.lastFrame == frameCount) continue;
@@ -107,6 +106,14 @@ namespace UnityEngine
 				levelToLoad = null;
 				Load(scene);
 			}
+		}
+
+		// Start comes before a component's first update, also when it is switched on during the frame.
+		static void Begin(MonoBehaviour c)
+		{
+			if (started.Contains(c) || !awoken.Contains(c) || c.destroyed || !c.enabled) return;
+			started.Add(c);
+			Call(c, "Start");
 		}
 
 		static IEnumerable<MonoBehaviour> Live() =>

@@ -1,6 +1,6 @@
 // Stand-in for 2D Toolkit's sprites, animator, text mesh and camera (tk2dSprite, tk2dClippedSprite, tk2dSpriteAnimator,
 // tk2dSpriteAnimation, tk2dTextMesh, tk2dCamera). Nothing is drawn: a clip is a blank placeholder that plays for one
-// frame, so the scripts that wait on it go on.
+// frame unless the host gives it a length, so the scripts that wait on it go on.
 using UnityEngine;
 
 public class tk2dSprite : Behaviour
@@ -22,6 +22,9 @@ public class tk2dSpriteAnimation : Object { }
 
 public class tk2dSpriteAnimator : Behaviour
 {
+	// How long a clip of that name plays, in seconds, where the host gives it a length.
+	public static readonly System.Collections.Generic.Dictionary<string, float> ClipLengths = new System.Collections.Generic.Dictionary<string, float>();
+
 	float endTime;
 
 	public tk2dSpriteAnimation Library { get; set; }
@@ -33,7 +36,7 @@ public class tk2dSpriteAnimator : Behaviour
 	{
 		if (CurrentClip.name == name && Playing) return;
 		CurrentClip = new tk2dSpriteAnimationClip { name = name };
-		endTime = Time.time + Host.FrameTime;
+		endTime = Time.time + (ClipLengths.TryGetValue(name, out float length) ? length : Host.FrameTime);
 	}
 
 	public bool IsPlaying(string name) => CurrentClip.name == name && Playing;

@@ -5,17 +5,24 @@ public class E_StraightShot : MonoBehaviour
 	public float speed = 4.0f;
 	public Vector3 targetPos;
 
-	float direction;
+	Vector3 direction;
+	bool aimed;
 
 	void FixedUpdate () {
-		transform.position = new Vector3(transform.position.x + direction * speed * Time.deltaTime, transform.position.y, transform.position.z);
+		transform.position += direction * speed * Time.deltaTime;
 	}
 
-	// Aims the shot at x once; it then flies straight on past it.
-	void SetTarget(float tx) {
-		targetPos = new Vector3(tx, transform.position.y, transform.position.z);
-		if (direction == 0) {
-			direction = (tx < transform.position.x) ? -1 : 1;
+	// Aims the shot at the target once; it then flies straight on past it.
+	void SetTarget(Vector3 t) {
+		targetPos = t;
+		Vector3 d = new Vector3(t.x - transform.position.x, t.y - transform.position.y, 0);
+		if (!aimed && d.magnitude > 0) {
+			direction = d / d.magnitude;
+			aimed = true;
 		}
+	}
+
+	void SetTarget(float tx) {
+		SetTarget(new Vector3(tx, transform.position.y, transform.position.z));
 	}
 }

@@ -49,6 +49,17 @@ public class E_TxtRGB : MonoBehaviour {
 		}
 	}
 
+	void SetTextColor(string c) {
+		r = 255; g = 255; b = 255;
+		if (c.Equals("MoveMiss") || c.Equals("MoveFail")) { r = 160; g = 160; b = 160; }
+		else if (c.Equals("MoveCrit") || c.Equals("MoveBurn")) { g = 140; b = 40; }
+		else if (c.Equals("MoveSuper")) { g = 60; b = 60; }
+		else if (c.Equals("MoveWeak") || c.Equals("MoveFreeze")) { r = 110; g = 200; }
+		else if (c.Equals("MovePoison")) { r = 190; g = 90; }
+		else if (c.Equals("MoveStun") || c.Equals("MoveSleep")) { b = 90; }
+		txt.color = new Color32((byte)r, (byte)g, (byte)b, 255);
+	}
+
 	void NewText(string t) {
 		txt.text=t;
 	}

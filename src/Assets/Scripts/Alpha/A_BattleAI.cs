@@ -14,6 +14,7 @@ public class A_BattleAI : MonoBehaviour
 
     private void AI_ChooseMove()
     {
+        Globals.p2WillSwap = false;
         int d = Globals.GetRandom(1, 10);
         if (d < 5)
         {

@@ -276,6 +276,8 @@ public class B_BattleCalc : MonoBehaviour
 	// This method runs depending on who is using the move, and how they are using it
 	public static void UseMove (int mb, string atkr, string defr)
 	{
+		totalDamage = 0;
+		
 		// If someone other than Tackle was used, update their GP by -1
 		if (atkr.Equals ("p1") && !Globals.p1Tackle) {
 			Globals.SetGP ("p1", Globals.p1GPcur [Globals.p1PartyNum, Globals.p1MoveGP] - 1);
