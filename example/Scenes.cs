@@ -13,6 +13,7 @@ namespace Example
 				case "Title": Title(true); break;
 				case "Soon": Title(false); break;
 				case "Battle": Battle(); break;
+				case "RoShamBo": RoShamBo(); break;
 			}
 		}
 
@@ -29,6 +30,7 @@ namespace Example
 		{
 			GameObject mm = Common();
 			mm.AddComponent<MM_MainMenuCon>();
+			Obj("GameAnalytics").AddComponent<GameAnalyticsScript>();
 			var credits = Sprite("Credits_Btn");
 			var board = Sprite("Credits_BackBoard");
 			if (!buttons) return;

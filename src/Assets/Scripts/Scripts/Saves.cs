@@ -206,7 +206,7 @@ public class Saves : MonoBehaviour {
 	{	PlayerPrefs.SetInt(""+Globals.playFile+"_AutoSave",Globals.BinaryBool(Globals.autosave));
 	}
 	public static void SyncRoom()
-	{	PlayerPrefs.SetString(""+Globals.playFile+"_RoomID",Globals.cScene);
+	{	PlayerPrefs.SetString(""+Globals.playFile+"_RoomID",Globals.tileMapName);
 	}
 	public static void SyncDoor()
 	{	PlayerPrefs.SetString(""+Globals.playFile+"_DoorID",Globals.doorID);
