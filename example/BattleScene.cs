@@ -35,8 +35,8 @@ namespace Example
 			Sprite("Hype_Card_P2", hype);
 
 			var mm = Obj("0MasterMind");
-			mm.AddComponent<MM_PhaseCon>();
 			mm.AddComponent<MM_BattleCon>();
+			mm.AddComponent<MM_PhaseCon>();
 			mm.AddComponent<A_BattleAI>();
 
 			var text = Sprite("BattleText");
@@ -65,9 +65,18 @@ namespace Example
 			var gp = Obj("GPBox", fight);
 			gp.AddComponent<T_TxtGP>();
 			Text("GP_Txt1", gp);
-			Obj("MoveInfo");
-			Obj("PonyStatsMenu");
-			Obj("InventoryMenu");
+			Menus.PonySwitch(fight, mm);
+			Button("Btn_MoveInfo", fight, mm, "OpenMoveInfo");
+			Button("Btn_CancelFight", fight, mm, "CancelFightMenu");
+
+			var info = Obj("MoveInfo");
+			var description = Obj("TxtMoveInfo", info);
+			description.AddComponent<tk2dTextMesh>();
+			description.AddComponent<T_TxtMoveInfo>();
+			foreach (var icon in new[] { "ICO_Move1", "ICO_Move2", "Move_Description" }) Sprite(icon, info).AddComponent<M_ClassIcon>();
+			Button("Btn_CancelInfo", info, mm, "CancelMoveInfo");
+			Menus.StatsMenu();
+			Menus.InventoryMenu();
 
 			foreach (var side in new[] { "P1", "P2" })
 			{

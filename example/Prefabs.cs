@@ -21,6 +21,8 @@ namespace Example
 		{
 			string name = path.Substring(path.LastIndexOf('/') + 1);
 			if (path.StartsWith("CamEffects/A_Trans_To_")) return Transition(name);
+			if (path == "Menu/PonyStatsMenu") return Menus.StatsMenu();
+			if (path == "Menu/InventoryMenu") return Menus.InventoryMenu();
 			if (path.StartsWith("Moves/") && Moves.ContainsKey(name.Substring("MoveObj_".Length)))
 				return Move(name, Moves[name.Substring("MoveObj_".Length)]);
 			return null;

@@ -111,7 +111,7 @@ namespace UnityEngine
 		// Start comes before a component's first update, also when it is switched on during the frame.
 		static void Begin(MonoBehaviour c)
 		{
-			if (started.Contains(c) || !awoken.Contains(c) || c.destroyed || !c.enabled) return;
+			if (started.Contains(c) || !awoken.Contains(c) || c.destroyed || !c.enabled || !c.gameObject.activeInHierarchy) return;
 			started.Add(c);
 			Call(c, "Start");
 		}

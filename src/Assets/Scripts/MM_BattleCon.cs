@@ -306,8 +306,8 @@ public class MM_BattleCon : MonoBehaviour {
 		Globals.idleBtnTimerL = Time.time;
 		Globals.HideObject (fightMenu);
 		Globals.ShowObject (battleActions);
-		battleText.SendMessage ("ReadActionSelect");
 		Globals.SwapPonies ("p1",prevSelectedPony);
+		battleText.SendMessage ("ReadActionSelect");
 
 		GameObject.Find("P1_Stats").transform.FindChild ("PartyCount").SendMessage("Show");
 		GameObject.Find("P2_Stats").transform.FindChild ("PartyCount").SendMessage("Show");
@@ -327,8 +327,8 @@ public class MM_BattleCon : MonoBehaviour {
 		Globals.idleBtnTimerL = Time.time;
 		Globals.HideObject (statsMenu);
 		Globals.ShowObject (battleActions);
-		battleText.SendMessage ("ReadActionSelect");
 		Globals.SwapPonies ("p1",prevSelectedPony);
+		battleText.SendMessage ("ReadActionSelect");
 
 		GameObject.Find("P1_Stats").transform.FindChild ("PartyCount").SendMessage("Show");
 		GameObject.Find("P2_Stats").transform.FindChild ("PartyCount").SendMessage("Show");
