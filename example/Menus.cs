@@ -75,5 +75,37 @@ namespace Example
 			menu.AddComponent<M_InventoryMenu>();
 			return menu;
 		}
+
+		public static GameObject PartyMenu()
+		{
+			var menu = Obj("PartyMenu");
+			var shade = Sprite("Shade_PonyName", menu);
+			Text("Text_Lvl", shade);
+			Text("Text_Name", shade);
+			Labeled("Bar_Item", Sprite("Icon_BattleItem", menu));
+			Labeled("Btn_Customize", menu);
+			Obj("Customize", menu);
+			var count = Obj("PartyCount", menu);
+			foreach (var part in new[] { "PonyClassP", "PonyClassS", "PartyGem0", "PartyGem1", "PartyGem2" }) Sprite(part, count);
+			for (int i = 1; i <= 3; i++)
+			{
+				var slot = Sprite("PonyPartyBox_" + i, menu);
+				Sprite("PonyIcon", slot);
+				Sprite("StatusOrb", slot).AddComponent<M_StatusOrb>();
+				Text("TxtPartyHP", slot);
+				Text("TxtPonyName", slot);
+			}
+			for (int i = 1; i <= 6; i++)
+			{
+				var slot = Sprite("PonyPoolBox_" + i, menu);
+				Sprite("PonyIcon", slot);
+				Text("TxtPonyName", slot);
+			}
+			Button("Btn_PartyNext", menu, menu, "SwapParty_Next");
+			Button("Btn_PartyStats", menu, menu, "OpenStats");
+			Button("Btn_CancelParty", menu, menu, "CancelOut");
+			menu.AddComponent<M_PartyMenu>();
+			return menu;
+		}
 	}
 }

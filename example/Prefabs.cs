@@ -23,6 +23,8 @@ namespace Example
 			if (path.StartsWith("CamEffects/A_Trans_To_")) return Transition(name);
 			if (path == "Menu/PonyStatsMenu") return Menus.StatsMenu();
 			if (path == "Menu/InventoryMenu") return Menus.InventoryMenu();
+			if (path == "Menu/PartyMenu") return Menus.PartyMenu();
+			if (path.StartsWith("0Map/Demo/")) return Maps.Build(name.Replace(" (Parent)", ""));
 			if (path.StartsWith("Moves/") && Moves.ContainsKey(name.Substring("MoveObj_".Length)))
 				return Move(name, Moves[name.Substring("MoveObj_".Length)]);
 			return null;

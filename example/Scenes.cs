@@ -14,6 +14,7 @@ namespace Example
 				case "Soon": Title(false); break;
 				case "Battle": Battle(); break;
 				case "RoShamBo": RoShamBo(); break;
+				case "World": World(); break;
 			}
 		}
 

@@ -84,6 +84,7 @@ namespace UnityEngine
 		{
 			frameCount++;
 			Time.deltaTime = FrameTime;
+			EndOfFrame();    // what the host did between frames (a click) ends as the frame it happened in would
 			foreach (var go in objects.ToList()) Awaken(go);
 			foreach (var c in Live()) Begin(c);
 			foreach (var c in Live()) { Begin(c); Call(c, "FixedUpdate"); }
@@ -98,6 +99,11 @@ namespace UnityEngine
 			}
 			Time.time += FrameTime;
 			foreach (var key in heldKeys.Where(k => k.Value <= Time.time).Select(k => k.Key).ToList()) heldKeys.Remove(key);
+			EndOfFrame();
+		}
+
+		static void EndOfFrame()
+		{
 			foreach (var obj in toDestroy.ToList()) Remove(obj);
 			toDestroy.Clear();
 			if (levelToLoad != null)

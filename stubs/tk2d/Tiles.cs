@@ -1,4 +1,4 @@
-// Stand-in for 2D Toolkit's tile map (tk2dTileMap): a grid of 0.16 x 0.16 tiles whose tile (0, 0) sits at the map's position.
+// Stand-in for 2D Toolkit's tile map (tk2dTileMap): a grid of 0.16 x 0.16 tiles; tile (0, 0) has its corner at the map's position.
 using UnityEngine;
 
 public class tk2dTileMap : Behaviour
@@ -11,8 +11,8 @@ public class tk2dTileMap : Behaviour
 	public bool GetTileAtPosition(Vector3 position, out int x, out int y)
 	{
 		Vector3 local = position - transform.position;
-		x = (int)System.Math.Floor(local.x / TileSize + 0.5f);
-		y = (int)System.Math.Floor(local.y / TileSize + 0.5f);
+		x = (int)System.Math.Floor(local.x / TileSize);
+		y = (int)System.Math.Floor(local.y / TileSize);
 		return x >= 0 && y >= 0;
 	}
 }
