@@ -53,7 +53,6 @@ namespace UnityEngine
 		public Transform transform { get; }
 		public GameObject gameObject => this;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -201,7 +200,6 @@ namespace UnityEngine
 		}
 
 		public Transform root => _parent == null ? this : _parent.root;
-		public int childCount => children.Count;
 
 		public Vector3 localPosition { get => local; set => local = value; }
 		public Vector3 position
