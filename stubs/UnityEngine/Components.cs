@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's drawing and sound components: Renderer, MeshRenderer, Material, TextMesh,
 // AudioSource, AudioClip, Camera. Nothing is drawn or heard: they keep their values, and the host reports
-// each new text of an active object and each clip played.
+// each new text and each clip played.
 namespace UnityEngine
 {
 	public class Material : Object
@@ -26,7 +26,7 @@ namespace UnityEngine
 			get => _text;
 			set
 			{
-				if (value != _text && gameObject.inScene && gameObject.activeInHierarchy) Host.Report("text " + name + ": " + value);
+				if (value != _text && gameObject.inScene) Host.Report("text " + name + ": " + value);
 				_text = value;
 			}
 		}

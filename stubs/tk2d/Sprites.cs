@@ -50,7 +50,7 @@ public class tk2dTextMesh : Behaviour
 		get => _text;
 		set
 		{
-			if (value != _text && gameObject.inScene && gameObject.activeInHierarchy) Host.Report("text " + name + ": " + value);
+			if (value != _text && gameObject.inScene) Host.Report("text " + name + ": " + value);
 			_text = value;
 		}
 	}
