@@ -42,7 +42,7 @@ namespace UnityEngine
 	public static class Resources
 	{
 		// Unity's Resources folder, copied beside the program.
-		public static string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+		static readonly string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		public static Object Load(string path)
 		{

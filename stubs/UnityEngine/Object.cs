@@ -183,8 +183,8 @@ namespace UnityEngine
 		Vector3 local;
 
 		public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
-		public Vector3 eulerAngles { get; set; }
-		public Quaternion rotation { get; set; } = Quaternion.identity;
+		internal Vector3 eulerAngles { get; set; }
+		internal Quaternion rotation { get; set; } = Quaternion.identity;
 
 		public Transform parent
 		{

@@ -30,7 +30,7 @@ public class tk2dSpriteAnimator : Behaviour
 	public tk2dSpriteAnimation Library { get; set; }
 	public tk2dSpriteAnimationClip CurrentClip { get; private set; } = new tk2dSpriteAnimationClip { name = "" };
 
-	public bool Playing => Time.time < endTime;
+	bool Playing => Time.time < endTime;
 
 	public void Play(string name)
 	{
