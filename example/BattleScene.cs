@@ -8,8 +8,7 @@ namespace Example
 	{
 		static void Battle()
 		{
-			Audio<Audio_BGM>("00_BGM");
-			Audio<Audio_SFX>("00_SFX");
+			Sound();
 			Obj("0FollowSpot");
 			Obj("0CenterSpot");
 			var cam = Obj("0BattleCam", null, 0, 0, -10);

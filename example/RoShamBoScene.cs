@@ -9,8 +9,7 @@ namespace Example
 	{
 		static void RoShamBo()
 		{
-			Audio<Audio_BGM>("00_BGM");
-			Audio<Audio_SFX>("00_SFX");
+			Sound();
 			Obj("NetworkManager");
 			var mm = Obj("0MasterMind");
 			mm.AddComponent<RPS_BattleCon>();

@@ -19,10 +19,16 @@ namespace Example
 		}
 
 		// The menu's common part: the master mind, music and sound, the camera's spot.
-		static GameObject Common()
+		// The music and sound players every scene holds (the first ones stay across scenes).
+		static void Sound()
 		{
 			Audio<Audio_BGM>("00_BGM");
 			Audio<Audio_SFX>("00_SFX");
+		}
+
+		static GameObject Common()
+		{
+			Sound();
 			Obj("0FollowSpot");
 			return Obj("0MasterMind");
 		}

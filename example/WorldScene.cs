@@ -9,8 +9,7 @@ namespace Example
 	{
 		static void World()
 		{
-			Audio<Audio_BGM>("00_BGM");
-			Audio<Audio_SFX>("00_SFX");
+			Sound();
 			Obj("0FollowSpot");
 			var cam = Obj("0WorldCam", null, 0, 0, -10);
 			cam.tag = "MainCamera";

@@ -26,7 +26,7 @@ namespace UnityEngine
 			get => _text;
 			set
 			{
-				if (value != _text && gameObject.inScene) Host.Report("text " + name + ": " + value);
+				Host.NewText(this, _text, value);
 				_text = value;
 			}
 		}

@@ -33,6 +33,12 @@ namespace UnityEngine
 		// Keys held by the host, with the time they are let go.
 		internal static readonly Dictionary<KeyCode, float> heldKeys = new Dictionary<KeyCode, float>();
 
+		// A text object's new text.
+		internal static void NewText(Component text, string old, string value)
+		{
+			if (value != old && text.gameObject.inScene) Report("text " + text.name + ": " + value);
+		}
+
 		public static void Report(string line)
 		{
 			Log.Add(line);

@@ -50,7 +50,7 @@ public class tk2dTextMesh : Behaviour
 		get => _text;
 		set
 		{
-			if (value != _text && gameObject.inScene) Host.Report("text " + name + ": " + value);
+			Host.NewText(this, _text, value);
 			_text = value;
 		}
 	}
