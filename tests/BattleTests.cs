@@ -52,7 +52,15 @@ public class BattleTests
 		Assert.Equal(140 - 80, Globals.p1HPcur[1]);
 		Assert.True(Said("text TxtHP: 60/140"));
 		Assert.Equal(14, Globals.p1GPcur[1, 0]);
+		Assert.Equal(2, Host.Log.Count(l => l == "sound 00_SFX: pony_Hurt"));
 		Assert.Equal("Stats", Globals.phase);
+
+		// A Status move hurts no one; the hit after it still hurts, with its critical
+		Battle(7);
+		Turn(2);
+		Assert.True(Host.Log.IndexOf("text TxtBattle: Rival Rowan's Xenoir used Confuse Ray!") < Host.Log.IndexOf("text TxtBattle: Orscina used Ice Beam!"));
+		Assert.Equal(1, Host.Log.Count(l => l == "sound 00_SFX: pony_Hurt"));
+		Assert.True(Host.Log.IndexOf("sound 00_SFX: bat_HitCritical") > Host.Log.IndexOf("text TxtBattle: Orscina used Ice Beam!"));
 	}
 
 	[Fact]

@@ -7,7 +7,6 @@ public class P_PonyAct : MonoBehaviour
     private P_PonyPositioning pos;
     private tk2dSpriteAnimator ani;
 
-    private int impact = 1;
     private bool hypeReady = false;
     private bool attackWaiting = false;
 
@@ -112,24 +111,24 @@ public class P_PonyAct : MonoBehaviour
         Globals.Spawn(Globals.curMoveObj, transform.position, transform.position);
     }
 
+    // Sent before B_BattleCalc.Impactor works this move out: Hit decides from this hit's own results
     void SyncImpact(int i)
     {
-        impact = i;
     }
 
     void Hit()
     {
         string match = Globals.classMatchVs_P2;
-        bool missed = Globals.hitMissedP2 || Globals.hitFailedP2;
+        bool missed = Globals.hitMissedP2 || Globals.hitFailedP2 || Globals.p1HIT.Equals("Status");
         bool critical = Globals.hitCriticalP1;
         if (pos.p1)
         {
             match = Globals.classMatchVs_P1;
-            missed = Globals.hitMissedP1 || Globals.hitFailedP1;
+            missed = Globals.hitMissedP1 || Globals.hitFailedP1 || Globals.p2HIT.Equals("Status");
             critical = Globals.hitCriticalP2;
         }
 
-        if (impact == 0 || missed)
+        if (missed)
         {
             return;
         }
