@@ -30,7 +30,7 @@ namespace Example
 			Labeled("Bar_Status", Sprite("MenuIcon_Status", menu));
 			Sprite("MenuIcon_HPBarOrb", menu);
 			foreach (var name in new[] { "Label_Ability", "Badge_Ability", "Box_Ability", "Label_Weakness" }) Labeled(name, menu);
-			Labeled("Btn_Customize", menu);
+			Text("Text", Button("Btn_Customize", menu, menu, "Btn_Customize"));
 			foreach (var stat in new[] { "ACC", "EVA", "ATK", "EATK", "DEF", "EDEF", "SPD" })
 			{
 				Text("Text_" + stat, menu);
@@ -83,13 +83,13 @@ namespace Example
 			Text("Text_Lvl", shade);
 			Text("Text_Name", shade);
 			Labeled("Bar_Item", Sprite("Icon_BattleItem", menu));
-			Labeled("Btn_Customize", menu);
+			Text("Text", Button("Btn_Customize", menu, menu, "Btn_Customize"));
 			Obj("Customize", menu);
 			var count = Obj("PartyCount", menu);
 			foreach (var part in new[] { "PonyClassP", "PonyClassS", "PartyGem0", "PartyGem1", "PartyGem2" }) Sprite(part, count);
 			for (int i = 1; i <= 3; i++)
 			{
-				var slot = Sprite("PonyPartyBox_" + i, menu);
+				var slot = Button("PonyPartyBox_" + i, menu, menu, "Btn_SwapSlotS" + i);
 				Sprite("PonyIcon", slot);
 				Sprite("StatusOrb", slot).AddComponent<M_StatusOrb>();
 				Text("TxtPartyHP", slot);
@@ -97,10 +97,11 @@ namespace Example
 			}
 			for (int i = 1; i <= 6; i++)
 			{
-				var slot = Sprite("PonyPoolBox_" + i, menu);
+				var slot = Button("PonyPoolBox_" + i, menu, menu, "Btn_PoolSlotS" + i);
 				Sprite("PonyIcon", slot);
 				Text("TxtPonyName", slot);
 			}
+			Button("Btn_PartyPrev", menu, menu, "SwapParty_Prev");
 			Button("Btn_PartyNext", menu, menu, "SwapParty_Next");
 			Button("Btn_PartyStats", menu, menu, "OpenStats");
 			Button("Btn_CancelParty", menu, menu, "CancelOut");

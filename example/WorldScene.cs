@@ -53,6 +53,7 @@ namespace Example
 			Button("Btn_Bag", items, mm, "MenuBtn_Bag");
 			Button("Btn_Gems", items, mm, "MenuBtn_Gems");
 			Button("Btn_Stats", items, mm, "MenuBtn_Stats");
+			foreach (var name in new[] { "ID", "Pedia", "Save", "Opt" }) Button("Btn_" + name, items, mm, "MenuBtn_" + name);
 			Button("Btn_MenuClose", items, mm, "MenuBtn_Close");
 			var hex = Obj("PartyHex", items);
 			for (int i = 1; i <= 3; i++) Sprite("HexSlot" + i, hex);

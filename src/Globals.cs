@@ -817,6 +817,7 @@ public static void SetCSV(TextAsset c) {
 public static void SetScene(string s) {
 	pScene = cScene;
 	cScene = s;
+	inBattle = s.Equals("Battle");
 }
 
 public static void SetBattle() {

@@ -177,11 +177,19 @@ public class WorldTests
 		Assert.Null(GameObject.Find("InventoryMenu(Clone)"));
 		Program.Command("click Btn_Gems");
 		Assert.Equal("Simber", GameObject.Find("PonyPartyBox_2").transform.Find("TxtPonyName").GetComponent<TextMesh>().text);
+		Program.Command("click PonyPoolBox_5");     // Sweet-Bot, in the pool only, into the first party slot
+		Program.Command("click PonyPartyBox_1");
+		Assert.Equal(new[] { "Sweet-Bot", "Simber", "Vinerva" }, Globals.ponyPartyP1);
+		Program.Command("click PonyPoolBox_4");     // Vinerva is in the party already: refused
+		Program.Command("click PonyPartyBox_3");
+		Assert.Equal("sound 00_SFX: btn_Cancel", Host.Log.Last());
+		Assert.Equal("Vinerva", Globals.ponyPartyP1[2]);
 		Program.Command("click Btn_CancelParty");
 		Assert.Null(GameObject.Find("PartyMenu(Clone)"));
 		Program.Command("click Btn_Stats");
 		Program.Command("wait 0.1");
 		Assert.Equal("text Text_Species: Simber", LastText("Text_Species"));
+		Assert.NotNull(GameObject.Find("Btn_Customize"));     // outside a battle
 		Program.Command("click Btn_CancelStats");
 		Program.Command("wait 0.1");
 		Assert.Null(GameObject.Find("PonyStatsMenu(Clone)"));
