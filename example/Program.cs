@@ -43,15 +43,22 @@ namespace Example
 						Console.Error.WriteLine("unknown key: " + arg);
 						break;
 					}
-					float seconds = parts.Length > 1 ? Seconds(parts[1]) : Host.FrameTime;
+					float seconds = Host.FrameTime;
+					if (parts.Length > 1 && !Seconds(parts[1], out seconds))
+					{
+						Console.Error.WriteLine("bad command: " + line);
+						break;
+					}
 					Host.HoldKey(key, seconds);
 					Host.Run(seconds);
 					break;
 				case "wait":
-					Host.Run(Seconds(arg));
+					if (Seconds(arg, out float wait)) Host.Run(wait);
+					else Console.Error.WriteLine("bad command: " + line);
 					break;
 				case "seed":
-					UnityEngine.Random.InitState(int.Parse(arg));
+					if (int.TryParse(arg, NumberStyles.Integer, CultureInfo.InvariantCulture, out int seed)) UnityEngine.Random.InitState(seed);
+					else Console.Error.WriteLine("bad command: " + line);
 					break;
 				default:
 					Console.Error.WriteLine("unknown command: " + line);
@@ -59,6 +66,6 @@ namespace Example
 			}
 		}
 
-		static float Seconds(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+		static bool Seconds(string s, out float seconds) => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds);
 	}
 }

@@ -757,7 +757,7 @@ public static int ToInt(string s) {
 }
 
 public static float ToFloat(string s) {
-	return System.Single.Parse(s);
+	return System.Single.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
 }
 
 public static string ReplaceText(string dt, string ct, string rep) {
@@ -789,7 +789,7 @@ public static void EnableButtons(GameObject gObj) {
 }
 
 public static bool MovedClose(Vector3 obj1, Vector3 obj2) {
-	if ((obj1.x > obj2.x && obj1.x <= obj2.x + 0.0001f) && (obj1.y > obj2.y && obj1.y <= obj2.y + 0.0001f) ) {
+	if (System.Math.Abs(obj1.x - obj2.x) <= 0.0001f && System.Math.Abs(obj1.y - obj2.y) <= 0.0001f) {
 		return true;
 	}
 	return false;
@@ -954,7 +954,7 @@ public static void SetMoveBtnColors() {
 			objName = "Move" + (p1SelectedMove+1);
 			
 			//Grab proper sprite
-			tempSprite = GameObject.Find(objName);
+			tempSprite = GameObject.Find("Moves").transform.FindChild(objName).gameObject;
 	
 			Globals.ShowObject(tempSprite);
 			//Play a relevant animation

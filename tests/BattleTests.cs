@@ -61,6 +61,12 @@ public class BattleTests
 		Assert.True(Host.Log.IndexOf("text TxtBattle: Rival Rowan's Xenoir used Confuse Ray!") < Host.Log.IndexOf("text TxtBattle: Orscina used Ice Beam!"));
 		Assert.Equal(1, Host.Log.Count(l => l == "sound 00_SFX: pony_Hurt"));
 		Assert.True(Host.Log.IndexOf("sound 00_SFX: bat_HitCritical") > Host.Log.IndexOf("text TxtBattle: Orscina used Ice Beam!"));
+
+		// A class that takes nothing from the move: the hit fails, and says so
+		Battle(1, new[] { "Orscina", "Thestra", "Vinerva" }, new[] { "Vinerva", "Vinerva", "Vinerva" });
+		Turn();
+		Assert.True(Said("text TxtBattle: Thestra used Draco Claw!"));
+		Assert.Contains(Host.Log, l => l.StartsWith("text TxtWord_") && l.EndsWith(": Failed..."));
 	}
 
 	[Fact]
@@ -136,6 +142,28 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void AMovesPartsFinishTheirWayBeforeTheTurnGoesOn()
+	{
+		Battle(1);
+		void Cast(string move)
+		{
+			Globals.p1MoveName[Globals.p1SelectedMove] = move;
+			B_BattleCalc.phaseStep = 3;
+			GameObject.Find("P1_Pony").SendMessage("Attack");
+		}
+		// Waterjet's cast comes to its place beside the pony before the jet is tossed (step 4)
+		Cast("Waterjet");
+		for (int i = 0; i < 100 && B_BattleCalc.phaseStep == 3; i++) Program.Command("wait 0.02");
+		Assert.Equal(GameObject.Find("P1_Pony").transform.position.x - 0.5f, GameObject.Find("MoveObj_Waterjet").transform.Find("Cast").position.x, 3);
+		Program.Command("wait 3");
+		// a Scatter Bomb's bomb spins once its arc has landed, a second after it is thrown
+		Cast("Scatter Bomb");
+		for (int i = 0; i < 100 && GameObject.Find("MoveObj_Scatter Bomb_Sub(Clone)") == null; i++) Program.Command("wait 0.02");
+		Program.Command("wait 0.6");
+		Assert.False(GameObject.Find("MoveObj_Scatter Bomb_Sub(Clone)").transform.Find("Toss").GetComponent<E_Rotate2D>().enabled);
+	}
+
+	[Fact]
 	public void EqualSpeedsPlayTheHypeSlashForBothThenTheTurnGoesOn()
 	{
 		Battle(1, new[] { "Orscina", "Simber", "Vinerva" }, new[] { "Simber", "Simber", "Simber" });
@@ -195,6 +223,8 @@ public class BattleTests
 		Assert.Equal("p1", B_BattleCalc.atkr1);           // priority 1
 		Play("Teleport", "Quick Strike", false);
 		Assert.Equal("p2", B_BattleCalc.atkr1);           // Quick Strike goes before priority
+		Play("Quick Strike", "Quick Strike", false);
+		Assert.Equal("p2", B_BattleCalc.atkr1);           // both: SPD decides
 		Globals.p1StatSPD = 500;
 		Play("Bite", "Bite", true);
 		Assert.Equal("p2", B_BattleCalc.atkr1);           // the side that swaps goes last

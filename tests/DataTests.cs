@@ -46,6 +46,10 @@ public class DataTests
 		Globals.p2ClassS = "Ice";
 		// Fire>Aqua 0.5, Fire>Ice 2, Air>Aqua 1, Air>Ice 1
 		Assert.Equal(1f, Globals.GetMatchUp());
+		var culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");   // a comma for decimals
+		try { Assert.Equal(1f, Globals.GetMatchUp()); }
+		finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
 
 		Globals.p1MovePclass = "Normal";
 		Globals.p1MoveSclass = "Normal";

@@ -23,10 +23,14 @@ public class MenuTests
 		Assert.Equal(("Vinerva", 2), (Globals.p1Pony, Globals.p1PartyNum));
 		Assert.Equal("text Move_Txt1: Tangle Vine", LastText("Move_Txt1"));
 		Assert.Null(GameObject.Find("NextMoves"));       // nothing past the last pony
+		GameObject.Find("0MasterMind").SendMessage("NextMoves");
+		Assert.Equal(2, Globals.p1PartyNum);
 		Globals.p1KOs[1] = true;
 		Click("PrevMoves");
 		Assert.Equal(("Orscina", 0), (Globals.p1Pony, Globals.p1PartyNum));
 		Assert.Null(GameObject.Find("PrevMoves"));
+		GameObject.Find("0MasterMind").SendMessage("PrevMoves");
+		Assert.Equal(0, Globals.p1PartyNum);
 		Click("NextMoves");
 		Assert.Equal(2, Globals.p1PartyNum);
 	}
@@ -55,6 +59,8 @@ public class MenuTests
 		Assert.Contains("text Text: Air", Host.Log);
 		Click("NextMoves");
 		Assert.Equal("text Text_Species: Vinerva", LastText("Text_Species"));
+		GameObject.Find("PonyStatsMenu").SendMessage("NextMoves");     // past the last pony: it stays
+		Assert.Equal(2, Globals.p1PartyNum);
 		Click("Btn_CancelStats");
 		Assert.Null(GameObject.Find("PonyStatsMenu"));
 		Assert.Equal("Simber", Globals.p1Pony);
@@ -72,6 +78,21 @@ public class MenuTests
 		Click("NextMoves");      // Vinerva, Plant/Magic
 		Assert.Equal("text Text: Weaknesses  x6", Host.Log.Last(l => l.StartsWith("text Text: Weaknesses")));
 		Assert.Equal(new[] { "Ico_Fire", "Ico_Ice", "Ico_Toxic", "Ico_Air" }, Enumerable.Range(1, 4).Select(Icon));
+	}
+
+	[Fact]
+	public void TheStatIconsShowTheListGivenAndTheMoveButtonsTheirTextSize()
+	{
+		Battle();
+		var stats = GameObject.Find("P1_Stats");
+		stats.SendMessage("SetList", "_SPD");
+		stats.SendMessage("Show");
+		Assert.Equal("100", stats.transform.Find("StatIcon_1/StatBar_1/StatText_1").GetComponent<TextMesh>().text);   // Simber's SPD
+
+		Click("Btn_Fight");
+		Globals.p1MoveTextSize[0] = "09";     // a size padded to two digits
+		Click("Move2");
+		Assert.Equal(9, GameObject.Find("Move_Txt1").GetComponent<TextMesh>().fontSize);
 	}
 
 	[Fact]

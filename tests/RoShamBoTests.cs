@@ -11,6 +11,7 @@ public class RoShamBoTests
 		Host.Log.Clear();
 		for (int i = 0; i < 200 && !Host.Log.Contains("text TxtCountdown: 3"); i++) Host.Frame();
 		Program.Command("wait 0.5");
+		Assert.DoesNotContain("text TxtCountdown: 2", Host.Log);   // the last round's countdown does not run on into this one
 		int enemy = GameObject.Find("EnemyArrow").GetComponent<RPS_ArrowShifter>().btnTouch;
 		int hand = (enemy - 1 + outcome + 3) % 3 + 1;
 		Program.Command("click Btn_" + new[] { "Rock", "Paper", "Scissors" }[hand - 1]);

@@ -17,6 +17,10 @@ public class SavesEffectsAnalyticsTests
 		Globals.maleAvatar = false;
 		Globals.tileMapName = "PintoHouse";
 		Globals.cExp = 300;
+		Saves.SetGemNickname(19, "Sparky");
+		Saves.SetOwnedGem(3, false);
+		Saves.SetPickup(1, true);
+		Saves.SetTrainerBeaten(2, true);
 		Saves.SyncAll();
 		Saves.SaveAll();
 		PlayerPrefs.SetString("1_PonyPartyID0", "Xenoir");   // not saved
@@ -26,6 +30,8 @@ public class SavesEffectsAnalyticsTests
 		Saves.LoadGame();
 		Assert.Equal(new[] { "Thestra", "Xenoir", "Simber" }, Globals.ponyPartyP1);
 		Assert.Equal(("PintoHouse", false, 300), (Globals.tileMapName, Globals.maleAvatar, Globals.cExp));
+		// what only the save holds is kept by SyncAll
+		Assert.Equal(("Sparky", false, true, 1, 1), (Saves.GetGemNickname(19), Saves.GetOwnedGem(3), Saves.GetOwnedGem(4), Saves.GetPickups(1), Saves.GetTrainers(2)));
 	}
 
 	[Fact]

@@ -96,6 +96,10 @@ public class WorldTests
 		Assert.Null(GameObject.Find("WorldTextBox"));
 		Press("RightArrow");                // walking again after the text
 		Assert.Equal((6, 7), Tile());
+		Action();
+		Host.Log.Clear();
+		Program.Command("key Z 0.1");        // Z held turns one page only
+		Assert.Equal(new[] { "text TxtWorld: Oh. That's right! The new update includes dynamic talk detection zones." }, Host.Log.Where(l => l.StartsWith("text TxtWorld")));
 	}
 
 	[Fact]

@@ -34,7 +34,7 @@ public class EMv_IceBeam : MonoBehaviour {
     // # # # UPDATE FUNCTIONS # # # \\
     void Update(){
         if(isHit){
-            if(!aniHit.IsPlaying("Ice Beam")){
+            if(!aniHit.IsPlaying("Frost_Hit")){
                 Destroy(gameObject);
             }
         } else {

@@ -56,8 +56,6 @@ public class MoveAni_AquaJet : MonoBehaviour
         {
             if (aniCast.IsPlaying("Waterjet"))
             {
-                Act("Cast2");
-
                 Vector3 destination;
                 if (p1)
                 {
@@ -68,6 +66,10 @@ public class MoveAni_AquaJet : MonoBehaviour
                     destination = new Vector3(pony2.transform.position.x + 0.5f, pony2.transform.position.y, objCast.transform.position.z);
                 }
                 objCast.transform.position = Vector3.MoveTowards(objCast.transform.position, destination, Time.deltaTime * 2f);
+            }
+            else
+            {
+                Act("Cast2");
             }
         }
         //phase2

@@ -48,7 +48,7 @@ public class C_ProbeMap : MonoBehaviour {
             other.SendMessage("ReadMe");
             GameObject.Find("0MasterMind").SendMessage("ActionIcon", "Read");
             Globals.actPromptOn = true;
-          } else if(other.name.Contains("Item")){
+          } else if(other.name.Contains("Item") && !other.name.Contains("HiddenItem")){
             other.SendMessage("ReadMe");
             GameObject.Find("0MasterMind").SendMessage("ActionIcon", "Item");
             Globals.actPromptOn = true;

@@ -35,6 +35,7 @@ public class MM_WorldCon : MonoBehaviour{
 	
 	//SINGLE TAP BUTTON
 	private bool keydown;
+	private bool heldUp, heldDown, heldLeft, heldRight, heldRun, heldSave, heldSurf, heldEscape;
 	
 	//DATA OBJECTS
 	private TextMesh hexName;
@@ -110,16 +111,19 @@ public class MM_WorldCon : MonoBehaviour{
 		
 		InputCheck();
 		//CHEATS
-		if(Input.GetKey(KeyCode.Return)){
+		if(Input.GetKey(KeyCode.Return) && !heldSave){
 			Saves.SyncAll();
 		}
-		if(Input.GetKey(KeyCode.S)){
+		if(Input.GetKey(KeyCode.S) && !heldSurf){
 			Globals.surfing = !Globals.surfing;
 			print("Surf Status: " + Globals.surfing);
 		}
-		if(Input.GetKey(KeyCode.Escape)){
+		if(Input.GetKey(KeyCode.Escape) && !heldEscape){
 			Globals.Spawn("A_Trans_To_Title", new Vector3(0, 0, 0), new Vector3(0, 0, 0));
 		}
+		heldSave = Input.GetKey(KeyCode.Return);
+		heldSurf = Input.GetKey(KeyCode.S);
+		heldEscape = Input.GetKey(KeyCode.Escape);
 		if(Input.GetKey(KeyCode.M)){
 			Globals.panic = true;
 			MusicCheck();
@@ -133,52 +137,52 @@ public class MM_WorldCon : MonoBehaviour{
 		
 		//UP
 		if(Input.GetKey(KeyCode.UpArrow)){
-			if(!keydown){
+			if(!heldUp){
 				MenuBtn_Up();
 			}
-			keydown = true;
+			heldUp = true;
 		}else{
-			keydown = false;
+			heldUp = false;
 		}
 		
 		//DOWN
 		if(Input.GetKey(KeyCode.DownArrow)){
-			if(!keydown){
+			if(!heldDown){
 				MenuBtn_Down();
 			}
-			keydown = true;
+			heldDown = true;
 		}else{
-			keydown = false;
+			heldDown = false;
 		}
 		
 		//LEFT
 		if(Input.GetKey(KeyCode.LeftArrow)){
-			if(!keydown){
+			if(!heldLeft){
 				MenuBtn_Left();
 			}
-			keydown = true;
+			heldLeft = true;
 		}else{
-			keydown = false;
+			heldLeft = false;
 		}
 		
 		//RIGHT
 		if(Input.GetKey(KeyCode.RightArrow)){
-			if(!keydown){
+			if(!heldRight){
 				MenuBtn_Right();
 			}
-			keydown = true;
+			heldRight = true;
 		}else{
-			keydown = false;
+			heldRight = false;
 		}
 		
 		//BTN RUN
 		if(Input.GetKey(KeyCode.Z)){
-			if(!keydown){
+			if(!heldRun){
 				Btn_Run();
 			}
-			keydown = true;
+			heldRun = true;
 		}else{
-			keydown = false;
+			heldRun = false;
 		}
 	}
 	

@@ -264,6 +264,8 @@ namespace UnityEngine
 		internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine) =>
 			coroutines.RemoveAll(co => co.owner == owner && co.routine == routine);
 
+		internal static void StopAllCoroutines(MonoBehaviour owner) => coroutines.RemoveAll(co => co.owner == owner);
+
 		static void Resume(Coroutine co)
 		{
 			co.lastFrame = frameCount;

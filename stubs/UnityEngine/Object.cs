@@ -173,6 +173,7 @@ namespace UnityEngine
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
 		public void StopCoroutine(IEnumerator routine) => Host.StopCoroutine(this, routine);
+		public void StopAllCoroutines() => Host.StopAllCoroutines(this);
 		public static void print(object message) => Debug.Log(message);
 	}
 

@@ -19,6 +19,7 @@ public class MM_BattleCon : MonoBehaviour {
 	tk2dSpriteAnimator arenaBackground;
 
 	int prevSelectedPony;
+	bool escapeHeld;
 
 	void Start () {
 
@@ -64,9 +65,10 @@ public class MM_BattleCon : MonoBehaviour {
 		}
 		
 		//if escape key is ever pressed
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKey (KeyCode.Escape) && !escapeHeld) {
 			Btn_Run();
 		}
+		escapeHeld = Input.GetKey (KeyCode.Escape);
 		
 		if (Input.GetKey (KeyCode.A)) {
 			GameObject.Find("Hype_Slash").SendMessage("HypeBoth");
@@ -143,7 +145,7 @@ public class MM_BattleCon : MonoBehaviour {
 		Globals.idleBtnTimerL = Time.time;
 		bCam.SendMessage ("CameraAction", "Player");
 		int tempPartyPos = Globals.p1PartyNum - 1;
-		if (Globals.p1KOs [Globals.p1PartyNum - 1]) {
+		if (tempPartyPos < 0 || Globals.p1KOs [tempPartyPos]) {
 			if (Globals.p1PartyNum - 2 >= 0 && !Globals.p1KOs [Globals.p1PartyNum - 2]) {
 				tempPartyPos = Globals.p1PartyNum - 2;
 			} else {
@@ -166,7 +168,7 @@ public class MM_BattleCon : MonoBehaviour {
 		Globals.idleBtnTimerL = Time.time;
 		bCam.SendMessage ("CameraAction", "Player");
 		int tempPartyPos = Globals.p1PartyNum + 1;
-		if (Globals.p1KOs [Globals.p1PartyNum + 1]) {
+		if (tempPartyPos > 2 || Globals.p1KOs [tempPartyPos]) {
 			if (Globals.p1PartyNum + 2 <= 2 && !Globals.p1KOs [Globals.p1PartyNum + 2]) {
 				tempPartyPos = Globals.p1PartyNum + 2;
 			} else {

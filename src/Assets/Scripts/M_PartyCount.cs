@@ -82,6 +82,7 @@ public class M_PartyCount : MonoBehaviour {
 
 	private void Show() {
 		RefreshParty();
+		if (targetPos == onScreen && !moving) { recalled = true; } //a hide is still pending
 
 		targetPos = onScreen;
 		moving = true;

@@ -46,7 +46,7 @@ public class E_LobArch : MonoBehaviour
 	}
 	
 	void CheckFinish() {
-		if(distance>=1) { SendMessage("ArcDone"); }
+		if(Time.deltaTime*distance>=1) { finishCheck=false; SendMessage("ArcDone"); }
 	}
 	
 }

@@ -8,7 +8,7 @@ public class E_Rotate2D : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	
+		if(!spinRight) { spinVal=1; }
 	}
 	
 	void FixedUpdate () {

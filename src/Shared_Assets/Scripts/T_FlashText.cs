@@ -54,9 +54,9 @@ public class T_FlashText : MonoBehaviour {
 	}
 	
 	void ColorSwap() {
-		if (r == r1 && g == g1 && b == b1) {
+		if (isLitColor) {
 			ChangeColorT(r2, g2, b2);
-		} else if (r == r2 && g == g2 && b == b2) {
+		} else {
 			ChangeColorT(r1, g1, b1);
 		}
 	}

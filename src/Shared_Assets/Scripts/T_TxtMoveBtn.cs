@@ -36,7 +36,7 @@ public class T_TxtMoveBtn : MonoBehaviour {
 
 		string str = Globals.p1MoveTextSize[i].Substring(0,2);
         if(str.StartsWith("0"))
-        	str = str.Substring(0, 1);
+        	str = str.Substring(1, 1);
 
 		txt.fontSize = Globals.ToInt(str);
 		txt.text = Globals.p1PrintedMove[i];

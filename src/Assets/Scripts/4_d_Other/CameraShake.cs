@@ -46,7 +46,7 @@ public class CameraShake : MonoBehaviour {
 	}
 	
 	void SoftShake() {
-		originalPos = camTransform.localPosition;
+		if (!shaking) { originalPos = camTransform.localPosition; }
 		
 		shake = 0.35f;
 		shakeAmount = 0.005f;
@@ -55,7 +55,7 @@ public class CameraShake : MonoBehaviour {
 	}
 	
 	void MidShake() {
-		originalPos = camTransform.localPosition;
+		if (!shaking) { originalPos = camTransform.localPosition; }
 		
 		shake = 0.35f;
 		shakeAmount = 0.01f;
@@ -64,7 +64,7 @@ public class CameraShake : MonoBehaviour {
 	}
 	
 	void HardShake() {
-		originalPos = camTransform.localPosition;
+		if (!shaking) { originalPos = camTransform.localPosition; }
 		
 		shake = 0.35f;
 		shakeAmount = 0.03f;
@@ -73,7 +73,7 @@ public class CameraShake : MonoBehaviour {
 	}
 
 	void ViolentShake() {
-		originalPos = camTransform.localPosition;
+		if (!shaking) { originalPos = camTransform.localPosition; }
 		
 		shake = 0.8f;
 		shakeAmount = 0.04f;

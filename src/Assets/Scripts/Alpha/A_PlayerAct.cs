@@ -240,6 +240,7 @@ public class A_PlayerAct : MonoBehaviour
         {
             direction = d;
             turning = true;
+            lastTurn = Time.time;
             SendMessage("FindPreviewPos", direction);
         }
         Globals.p1Direction = direction;
@@ -247,7 +248,7 @@ public class A_PlayerAct : MonoBehaviour
 
     private void SetDirectionOpposite(int d)
     {
-        if (direction != d && !moving)
+        if (direction != (d > 4 ? d - 4 : d + 4) && !moving)
         {
             direction = d + 4;
             if (direction > 8)
@@ -255,6 +256,7 @@ public class A_PlayerAct : MonoBehaviour
                 direction -= 8;
             }
             turning = true;
+            lastTurn = Time.time;
             SendMessage("FindPreviewPos", direction);
         }
     }

@@ -65,6 +65,7 @@ public class MoveAni_DracoClaw : MonoBehaviour
 			if (!aniToss.IsPlaying("Draco Claw")) aniToss.Play("0");
 			if (!aniHit.IsPlaying("Draco Claw"))
 			{
+				phase = 4;
 				aniBG.Play("Tint_Draco_Out");
 				CallNextStep();
 				aniHit.Play("0");

@@ -300,7 +300,6 @@ public class MoveAni_EmberTornado : MonoBehaviour
 			for (int SM = 0; SM<count; SM++)
 			{
 				Wait (delay*(SM+1), "DelaySpawn_Toss"+(SM+1));
-				sfx._Mov_FireSpawn();
 			}
 		}
 	}
@@ -356,6 +355,7 @@ public class MoveAni_EmberTornado : MonoBehaviour
 	{
 		yield return new WaitForSeconds(sec);
 		if (str.Equals("DelayStart")) Act("Cast");
+		if (str.StartsWith("DelaySpawn_Toss")) sfx._Mov_FireSpawn();
 		if (str.Equals("DelaySpawn_Toss1")) Act ("Toss1");
 		if (str.Equals("DelaySpawn_Toss2")) Act ("Toss2");
 		if (str.Equals("DelaySpawn_Toss3")) Act ("Toss3");

@@ -34,9 +34,9 @@ public class RPS_ArrowShifter : MonoBehaviour
     {
         GetComponent<MeshRenderer>().enabled = true;
 
-        if (moveRight && pos.x < scissorsPX) { transform.position = new Vector3(pos.x + (speed * 0.01f), pos.y, pos.z); }
+        if (moveRight && pos.x < scissorsPX) { transform.position = new Vector3(pos.x + (speed * 0.5f * Time.deltaTime), pos.y, pos.z); }
         else if (moveRight && pos.x >= scissorsPX) { moveRight = false; }
-        else if (!moveRight && pos.x > rockPX) { transform.position = new Vector3(pos.x - (speed * 0.01f), pos.y, pos.z); }
+        else if (!moveRight && pos.x > rockPX) { transform.position = new Vector3(pos.x - (speed * 0.5f * Time.deltaTime), pos.y, pos.z); }
         else if (!moveRight && pos.x <= rockPX) { moveRight = true; }
     }
 

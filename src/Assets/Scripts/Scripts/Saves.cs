@@ -236,10 +236,10 @@ public class Saves : MonoBehaviour {
 	{	PlayerPrefs.SetInt(""+Globals.playFile+"_Exp",Globals.cExp);
 	}
 	public static void SyncOwnedGems(int i)
-	{	PlayerPrefs.SetInt(""+Globals.playFile+"_OwnedPonyGems"+i,1);
+	{	PlayerPrefs.SetInt(""+Globals.playFile+"_OwnedPonyGems"+i,Globals.BinaryBool(GetOwnedGem(i)));
 	}
 	public static void SyncGemNicknames(int i)
-	{	PlayerPrefs.SetString(""+Globals.playFile+"_GemNicknames"+i,"Epona");
+	{	PlayerPrefs.SetString(""+Globals.playFile+"_GemNicknames"+i,GetGemNickname(i));
 	}
 	public static void SyncPartyOcc (int i)
 	{	PlayerPrefs.SetInt(""+Globals.playFile+"_PonyPartyOcc"+i,Globals.BinaryBool(Globals.ponyPartyOcc[i]));
@@ -257,10 +257,10 @@ public class Saves : MonoBehaviour {
 	{	PlayerPrefs.SetInt(""+Globals.playFile+"_MaleAvatar",Globals.BinaryBool(Globals.maleAvatar));
 	}
 	public static void SyncPickups(int i)
-	{	PlayerPrefs.SetInt(""+Globals.playFile+"_ItemPickupID"+i,0);
+	{	PlayerPrefs.SetInt(""+Globals.playFile+"_ItemPickupID"+i,GetPickups(i));
 	}
 	public static void SyncTrainers(int i)
-	{	PlayerPrefs.SetInt(""+Globals.playFile+"_TrainersDefeatedID"+i,0);
+	{	PlayerPrefs.SetInt(""+Globals.playFile+"_TrainersDefeatedID"+i,GetTrainers(i));
 	}
 	// Load Game
 	public static void LoadGame()

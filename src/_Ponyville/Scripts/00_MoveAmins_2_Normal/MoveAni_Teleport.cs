@@ -53,6 +53,7 @@ public class MoveAni_Teleport : MonoBehaviour {
 		} else if(phase == 2) {
 			
 			if(aniCast.IsPlaying("Teleport_2") == false) {
+				phase = 3;
 				aniBG.Play("Tint_Esper_Out");
 				CallNextStepW(0.20f);
 				Finished();

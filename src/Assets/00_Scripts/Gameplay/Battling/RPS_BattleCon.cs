@@ -204,6 +204,7 @@ public class RPS_BattleCon : MonoBehaviour {
 		{
 			delayON = true;
 			if(gameover){
+				gameover = false;
 				Wait(3.0f, "GameOver");
 			}
 			
@@ -330,6 +331,7 @@ public class RPS_BattleCon : MonoBehaviour {
 	void RoShamBo()
 	{
 		enemyArrow.SendMessage("StopArrow");
+		StopAllCoroutines(); //Cancels the countdown still pending.
 		clock.text = " ";
 		
 		Globals.p1Hand = playerHand;

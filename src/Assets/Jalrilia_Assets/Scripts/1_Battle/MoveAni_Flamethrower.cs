@@ -98,6 +98,7 @@ public class MoveAni_Flamethrower : MonoBehaviour {
 		
 		else if (who.Contains("Hit")){
 			phase = 3;
+			aniHit.Play ("Flame_Spawn");
 			Wait(0.05f,"DelaySmokeH");
 			sfx._Mov_GroundBurst();
 		}

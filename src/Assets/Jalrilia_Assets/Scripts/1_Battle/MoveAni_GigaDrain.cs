@@ -103,6 +103,7 @@ public class MoveAni_GigaDrain : MonoBehaviour {
 			for (int i = 0; i < 5; i ++){
 				Wait(0.1f*(i+1),"SubHit"+(i+1));
 			}
+			DecorTarget();
 			HitBox();
 		}
 		

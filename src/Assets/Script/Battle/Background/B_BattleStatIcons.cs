@@ -74,7 +74,7 @@ public class B_BattleStatIcons : MonoBehaviour {
             }
             BarUpdate();
         }
-        else if (closing && !aniIcon[0].IsPlaying(aniClip))
+        else if (closing && !aniBar[0].IsPlaying(aniClip))
         {
             barFill -= 0.1f;
             if (barFill <= 0)
@@ -99,7 +99,7 @@ public class B_BattleStatIcons : MonoBehaviour {
 
     void SetIcons()
     {
-        statlistStr = "_ATK_DEF_EATK_EDEF_EVA";
+        if (string.IsNullOrWhiteSpace(statlistStr)) { statlistStr = "_ATK_DEF_EATK_EDEF_EVA"; }
 
         string s = statlistStr;
 

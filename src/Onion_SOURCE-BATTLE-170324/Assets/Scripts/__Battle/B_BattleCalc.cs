@@ -222,7 +222,8 @@ public class B_BattleCalc : MonoBehaviour
 		
 		if (Globals.p1MoveName[Globals.p1SelectedMove].Equals ("Quick Strike")) {
 			p1_SPD += 1000;
-		} else if (Globals.p2MoveName[Globals.p2SelectedMove].Equals ("Quick Strike")) {
+		}
+		if (Globals.p2MoveName[Globals.p2SelectedMove].Equals ("Quick Strike")) {
 			p2_SPD += 1000;
 		}
 		
@@ -620,8 +621,10 @@ public class B_BattleCalc : MonoBehaviour
 	// This is to set impact, based on how well a match up performs out
 	public static void Impactor (string defr)
 	{
-		p1_impact = 2;
-		p2_impact = 2;
+		if (defr.Equals("p1"))
+			p1_impact = 2;
+		else
+			p2_impact = 2;
 		
 		float matchUp = Globals.GetMatchUp();
 		
@@ -802,7 +805,7 @@ public class B_BattleCalc : MonoBehaviour
 				toDo += Globals.classMatchVs_P2;
 		}
 		
-		if ((p1AtkP2 && Globals.hitMissedP1) || (!p1AtkP2 && Globals.hitMissedP2) || toDo.Contains ("TxtFail")) {
+		if ((p1AtkP2 && Globals.hitMissedP1) || (!p1AtkP2 && Globals.hitMissedP2) || toDo.Contains ("TextFail")) {
 			GameObject.Find(foundTxt).SendMessage(toDo);
 		} else {
 			GameObject.Find(foundTxt).SendMessage("CountConditions");

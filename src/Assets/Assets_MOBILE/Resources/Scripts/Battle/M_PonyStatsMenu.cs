@@ -277,7 +277,7 @@ public class M_PonyStatsMenu : MonoBehaviour
         Globals.idleBtnTimerL = Time.time;
 
         int prt = Globals.p1PartyNum-1;
-        if (Globals.p1KOs[Globals.p1PartyNum-1]) {
+        if (prt < 0 || Globals.p1KOs[prt]) {
 
             if (Globals.p1PartyNum - 2 >= 0 && !Globals.p1KOs[Globals.p1PartyNum - 2])
             {
@@ -300,7 +300,7 @@ public class M_PonyStatsMenu : MonoBehaviour
         Globals.idleBtnTimerL = Time.time;
 
         int prt = Globals.p1PartyNum + 1;
-        if (Globals.p1KOs[Globals.p1PartyNum + 1])
+        if (prt > 2 || Globals.p1KOs[prt])
         {
 
             if (Globals.p1PartyNum + 2 <= 2 && !Globals.p1KOs[Globals.p1PartyNum + 2])
@@ -375,6 +375,7 @@ public class M_PonyStatsMenu : MonoBehaviour
     }
     void ShowAbility()
     {
+        abilityShown = true;
         abilityBadgeTxt.text = "Ability";
     }
     void ShowAugment()

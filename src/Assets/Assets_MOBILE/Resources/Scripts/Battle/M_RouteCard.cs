@@ -64,8 +64,7 @@ public class M_RouteCard : MonoBehaviour
         txt.color = new Color32(255,255,255,0); // Resets to transparent
         tShadow.SetActive(false); // Hides textShadow
 
-        StopCoroutine(WaitTime(1.75f,"FadeText")); //Cancels waiting to alpha text out.
-        StopCoroutine(WaitTime(displayTime, "Retreat")); //Cancles waiting to retreat.
+        StopAllCoroutines(); //Cancels waiting to alpha text out and waiting to retreat.
     }
 
     void FixedUpdate()

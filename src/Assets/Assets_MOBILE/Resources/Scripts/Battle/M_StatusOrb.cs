@@ -28,7 +28,7 @@ public class M_StatusOrb : MonoBehaviour
         }
         else if (transform.parent.name.Contains("PonyPartyBox_"))
         {
-            fv = (float)Globals.p1HPcur[Globals.p1PartyNum] / (float)Globals.p1HPmax;
+            fv = (float)Globals.p1HPcur[Globals.ToInt(transform.parent.name.Substring(13, 1)) - 1] / (float)Globals.p1HPmax;
         }
 
         ColorOrb(fv, str);
