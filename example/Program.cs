@@ -57,7 +57,7 @@ namespace Example
 					else Console.Error.WriteLine("bad command: " + line);
 					break;
 				case "seed":
-					if (int.TryParse(arg, NumberStyles.Integer, CultureInfo.InvariantCulture, out int seed)) UnityEngine.Random.InitState(seed);
+					if (int.TryParse(arg, out int seed)) UnityEngine.Random.InitState(seed);
 					else Console.Error.WriteLine("bad command: " + line);
 					break;
 				default:
