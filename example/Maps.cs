@@ -7,7 +7,9 @@ namespace Example
 {
 	public static class Maps
 	{
-		static Vector3 Tile(int x, int y) => new Vector3(x * 0.16f + 0.08f, y * 0.16f + 0.08f, 0);
+		const float TileSize = tk2dTileMap.TileSize;
+
+		static Vector3 Tile(int x, int y) => new Vector3(x * TileSize + TileSize / 2, y * TileSize + TileSize / 2, 0);
 
 		static GameObject At(string name, GameObject parent, int x, int y, string tag = "Untagged", bool box = true)
 		{

@@ -18,7 +18,6 @@ namespace Example
 			}
 		}
 
-		// The menu's common part: the master mind, music and sound, the camera's spot.
 		// The music and sound players every scene holds (the first ones stay across scenes).
 		static void Sound()
 		{
@@ -26,6 +25,7 @@ namespace Example
 			Audio<Audio_SFX>("00_SFX");
 		}
 
+		// The menu's common part: the master mind, music and sound, the camera's spot.
 		static GameObject Common()
 		{
 			Sound();

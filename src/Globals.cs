@@ -788,8 +788,8 @@ public static void EnableButtons(GameObject gObj) {
 	}
 }
 
-public static bool MovedClose(Vector3 obj1, Vector3 obj2) {
-	if (System.Math.Abs(obj1.x - obj2.x) <= 0.0001f && System.Math.Abs(obj1.y - obj2.y) <= 0.0001f) {
+public static bool MovedClose(Vector3 pos1, Vector3 pos2) {
+	if (System.Math.Abs(pos1.x - pos2.x) <= 0.0001f && System.Math.Abs(pos1.y - pos2.y) <= 0.0001f) {
 		return true;
 	}
 	return false;
@@ -984,8 +984,8 @@ public static void SetPrintedMoveNames() {
 	p1MoveTextSize[3] = (TextManager.GetText("---------- MoveSize_" + p1MoveName[3]));
 }
 
-public static string GetByRowCol (string str1,string str2) {
-	return CSVReader.GetByRowCol(str1,str2);
+public static string GetByRowCol (string row,string col) {
+	return CSVReader.GetByRowCol(row,col);
 }
 
 public static TextAsset GetCSV(string c) {

@@ -33,7 +33,7 @@ public class O_DoorBlock : MonoBehaviour {
     {
         if (copyReady && !spawnPoint && other.name.Equals("DoorCenterBox"))
         {
-            Globals.tileMapNameNext = "" + doorScene + "";
+            Globals.tileMapNameNext = doorScene;
             Globals.doorID = doorID;
             Globals.doorFL = floor;
 

@@ -33,7 +33,7 @@ public class O_NPCBlock : MonoBehaviour {
         if (isEdge && copyReady && !isNode)
         {
             if(other.name.Contains(npcID + "_NPCman")) {
-                transform.parent.SendMessage("NPCBlockCheck", ("No Block Detected"));
+                transform.parent.SendMessage("NPCBlockCheck", "No Block Detected");
             }
             print("No Block Detected (NPC Block) - " + name);
         }

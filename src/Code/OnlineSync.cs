@@ -12,8 +12,7 @@ public class OnlineSync : NetworkBehaviour {
 
     public override bool OnSerialize(NetworkWriter writer, bool forceAll)
     {
-        bool wroteSomething = false;
-        return wroteSomething;
+        return false;
     }
 
     public override void OnDeserialize(NetworkReader reader, bool initialState)

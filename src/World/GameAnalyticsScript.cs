@@ -26,12 +26,12 @@ public class GameAnalyticsScript : MonoBehaviour
 
 	private void TrackLevel()
 	{
-		GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Experience Levels", (float)Globals.level);
+		GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Experience Levels", Globals.level);
 	}
 
 	private void TrackMatches()
 	{
-		GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Online Matches Played", (float)Globals.onlineMatches); 
+		GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Online Matches Played", Globals.onlineMatches); 
 	}
 
 

@@ -203,7 +203,7 @@ public class MM_WorldCon : MonoBehaviour{
 	
 	private void InputCheck(){
 		if(Input.GetMouseButton(0) && Globals.choiceBoxON){
-			RaycastHit hit = new RaycastHit();
+			RaycastHit hit;
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(ray, out hit)){
 				if(!keydown){
@@ -305,12 +305,12 @@ public class MM_WorldCon : MonoBehaviour{
 	//TEXTBOX FUNCITONS
 	private void NextTextPage(){
 		//GET THE USNDERSCORE LOCATION
-		int locationOfDash = Globals.textboxID.IndexOf('_');
+		int locationOfUnderscore = Globals.textboxID.IndexOf('_');
 		
 		//RECORD THE VALUE RIGHT OF UNDERSCORE
-		string tboxOldNum = Globals.textboxID.Substring(locationOfDash+1, Globals.textboxID.Length - locationOfDash-1);
+		string tboxOldNum = Globals.textboxID.Substring(locationOfUnderscore+1, Globals.textboxID.Length - locationOfUnderscore-1);
 		//RECORD TO LEFT OF UNDERSCORE
-		string tboxID = Globals.textboxID.Substring(0, locationOfDash+1);
+		string tboxID = Globals.textboxID.Substring(0, locationOfUnderscore+1);
 		
 		//PARSE TO INT FOR COMPARISON
 		int tboxPage = Globals.ToInt(tboxOldNum);
@@ -319,8 +319,7 @@ public class MM_WorldCon : MonoBehaviour{
 		tboxPage++;
 		
 		//APPEND
-		string tboxNewNum = tboxPage + "";
-		Globals.textboxID = tboxID + tboxNewNum;
+		Globals.textboxID = tboxID + tboxPage;
 		OpenText();
 	}
 	
@@ -593,18 +592,14 @@ public class MM_WorldCon : MonoBehaviour{
 	}
 	
 	private void DisableButtons(GameObject gObj){
-		tk2dButton[] array = gObj.GetComponentsInChildren<tk2dButton>();
-		
-		foreach(tk2dButton x in array){
-      		x.enabled = false;
+		foreach(tk2dButton btnComp in gObj.GetComponentsInChildren<tk2dButton>()){
+			btnComp.enabled = false;
 		}
 	}
 	
 	private void EnableButtons(GameObject gObj){
-		tk2dButton[] array = gObj.GetComponentsInChildren<tk2dButton>();
-		
-		foreach (tk2dButton x in array){
-      		x.enabled = true;
+		foreach(tk2dButton btnComp in gObj.GetComponentsInChildren<tk2dButton>()){
+			btnComp.enabled = true;
 		}
 	}
 }

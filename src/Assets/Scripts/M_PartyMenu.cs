@@ -44,12 +44,12 @@ public class M_PartyMenu : MonoBehaviour {
 			statusOrb[i] = GameObject.Find("PonyPartyBox_"+(i+1)).transform.FindChild("StatusOrb").GetComponent<tk2dSpriteAnimator>();
 			numHpTxt[i] = GameObject.Find("PonyPartyBox_"+(i+1)).transform.FindChild("TxtPartyHP").GetComponent<TextMesh>();
 			nicknamePartyTxt[i] = GameObject.Find("PonyPartyBox_"+(i+1)).transform.FindChild("TxtPonyName").GetComponent<TextMesh>();
-			partyBox[i] = GameObject.Find("PonyPartyBox_"+(i+1)).gameObject;
+			partyBox[i] = GameObject.Find("PonyPartyBox_"+(i+1));
 		}
 		for (int i = 0; i < 6; i++) {
 			ponyIcon[i] = GameObject.Find("PonyPoolBox_"+(i+1)).transform.FindChild("PonyIcon").GetComponent<tk2dSpriteAnimator>();
 			nicknameTxt[i] = GameObject.Find("PonyPoolBox_"+(i+1)).transform.FindChild("TxtPonyName").GetComponent<TextMesh>();
-			poolBox[i] = GameObject.Find("PonyPoolBox_"+(i+1)).gameObject;
+			poolBox[i] = GameObject.Find("PonyPoolBox_"+(i+1));
 		}
 		transform.position = new Vector3(transform.position.x, transform.position.y, -5f);
 
@@ -90,7 +90,6 @@ public class M_PartyMenu : MonoBehaviour {
 	}
 
 	// @ Select & Swap
-	// # 1
 	int FindSwapPool (string s) {
 		for (int i = 0; i < 6; i++) {
 			if (Globals.ponyPoolP1[i].Equals(s)) return i;
@@ -103,7 +102,6 @@ public class M_PartyMenu : MonoBehaviour {
 		}
 		return 0;
 	}
-	// # 2
 	bool AlreadyInParty () {
 		for (int i = 0; i < 3; i++) {
 			if (Globals.ponyPartyP1[i].Equals( Globals.ponyPoolP1[curPool] )) return true;
@@ -111,16 +109,12 @@ public class M_PartyMenu : MonoBehaviour {
 		return false;
 	}
 
-	// # 3
-
 	void SwapPoolSlots(int t) {
 		sfx._Btn_Pop();
 		Globals.idleBtnTimerL = Time.time;
 
-		string tmp, x;
-		tmp = Globals.ponyPoolP1[t];
-		x = Globals.ponyPoolP1[curPool];
-		Globals.ponyPoolP1[t] = x;
+		string tmp = Globals.ponyPoolP1[t];
+		Globals.ponyPoolP1[t] = Globals.ponyPoolP1[curPool];
 		Globals.ponyPoolP1[curPool] = tmp;
 		curPool = -1;
 		RefreshMenu();
@@ -205,16 +199,11 @@ public class M_PartyMenu : MonoBehaviour {
 		}
 	}
 
-	// # 4
-
 	void Btn_SwapSlotS1 () {
 		Globals.idleBtnTimerL = Time.time;
 		if (curPool >= 0 && !AlreadyInParty()) {
 			sfx._Btn_Pop();
-			string tmp, x;
-			tmp = Globals.ponyPartyP1[0];
-			x = Globals.ponyPoolP1[curPool];
-			Globals.ponyPartyP1[0] = x;
+			Globals.ponyPartyP1[0] = Globals.ponyPoolP1[curPool];
 			RefreshMenu();
 			SwapWorldSprite();
 		} else {
@@ -226,10 +215,7 @@ public class M_PartyMenu : MonoBehaviour {
 		Globals.idleBtnTimerL = Time.time;
 		if (curPool >= 0 && !AlreadyInParty()) {
 			sfx._Btn_Pop();
-			string tmp, x;
-			tmp = Globals.ponyPartyP1[1];
-			x = Globals.ponyPoolP1[curPool];
-			Globals.ponyPartyP1[1] = x;
+			Globals.ponyPartyP1[1] = Globals.ponyPoolP1[curPool];
 			RefreshMenu();
 			SwapWorldSprite();
 		} else {
@@ -241,10 +227,7 @@ public class M_PartyMenu : MonoBehaviour {
 		Globals.idleBtnTimerL = Time.time;
 		if (curPool >= 0 && !AlreadyInParty()) {
 			sfx._Btn_Pop();
-			string tmp, x;
-			tmp = Globals.ponyPartyP1[2];
-			x = Globals.ponyPoolP1[curPool];
-			Globals.ponyPartyP1[2] =  Globals.ponyPoolP1[curPool];
+			Globals.ponyPartyP1[2] = Globals.ponyPoolP1[curPool];
 			RefreshMenu();
 			SwapWorldSprite();
 		} else {
@@ -257,13 +240,12 @@ public class M_PartyMenu : MonoBehaviour {
 		sfx._Btn_NextMoves();
 		Globals.idleBtnTimerL = Time.time;
 
-		string tmp, x, z;
-		tmp = Globals.ponyPartyP1[0];
-		x = Globals.ponyPartyP1[1];
-		z = Globals.ponyPartyP1[2];
-		Globals.ponyPartyP1[0] = z;
-		Globals.ponyPartyP1[1] = tmp;
-		Globals.ponyPartyP1[2] = x;
+		string first = Globals.ponyPartyP1[0];
+		string second = Globals.ponyPartyP1[1];
+		string third = Globals.ponyPartyP1[2];
+		Globals.ponyPartyP1[0] = third;
+		Globals.ponyPartyP1[1] = first;
+		Globals.ponyPartyP1[2] = second;
 
 		SwapWorldSprite();
 		RefreshMenu();
@@ -273,13 +255,12 @@ public class M_PartyMenu : MonoBehaviour {
 		sfx._Btn_NextMoves();
 		Globals.idleBtnTimerL = Time.time;
 
-		string tmp, x, z;
-		tmp = Globals.ponyPartyP1[0];
-		x = Globals.ponyPartyP1[1];
-		z = Globals.ponyPartyP1[2];
-		Globals.ponyPartyP1[0] = x;
-		Globals.ponyPartyP1[1] = z;
-		Globals.ponyPartyP1[2] = tmp;
+		string first = Globals.ponyPartyP1[0];
+		string second = Globals.ponyPartyP1[1];
+		string third = Globals.ponyPartyP1[2];
+		Globals.ponyPartyP1[0] = second;
+		Globals.ponyPartyP1[1] = third;
+		Globals.ponyPartyP1[2] = first;
 
 		SwapWorldSprite();
 		RefreshMenu();
@@ -334,12 +315,12 @@ public class M_PartyMenu : MonoBehaviour {
 		for (int i = 0; i < 3; i++) {
 			ponyPartyIcon[i].Play(Globals.ponyPartyP1[i]+"_Front");
 			numHpTxt[i].text = "428/428";
-			nicknamePartyTxt[i].text = (Globals.ponyPartyP1[i]);
+			nicknamePartyTxt[i].text = Globals.ponyPartyP1[i];
 		}
 		// @ Backup Slots
 		for (int i = 0; i < 6; i++) {
 			ponyIcon[i].Play(Globals.ponyPoolP1[i]+"_Front");
-			nicknameTxt[i].text = (Globals.ponyPoolP1[i]);
+			nicknameTxt[i].text = Globals.ponyPoolP1[i];
 		}
 		PoolHighlights();
 	}

@@ -12,8 +12,6 @@ public class T_TextureScroll : MonoBehaviour {
 	}
 	
 	void ScrollTexture() {
-		float anim = 0f;
-
 		float blendX = Globals.blendShiftX;
 		float blendY = Globals.blendShiftY;
 
@@ -26,11 +24,11 @@ public class T_TextureScroll : MonoBehaviour {
 		}
 		else if (tex.material.name.Contains("WallFast"))
 		{
-			tex.material.mainTextureOffset = new Vector2(Time.time * 2f, anim);
+			tex.material.mainTextureOffset = new Vector2(Time.time * 2f, 0f);
 		}
 		else if (tex.material.name.Contains("WallSlow"))
 		{
-			tex.material.mainTextureOffset = new Vector2(Time.time * .04f, anim);
+			tex.material.mainTextureOffset = new Vector2(Time.time * .04f, 0f);
 		}
 	}
 }

@@ -61,7 +61,7 @@ public class A_NPCAI : MonoBehaviour
 
     private void Start()
     {
-        npcID = base.name.Substring(0, 2);
+        npcID = name.Substring(0, 2);
         walkable = false;
         busy = false;
         moving = false;
@@ -73,11 +73,11 @@ public class A_NPCAI : MonoBehaviour
         running = false;
         lastTurn = 0f;
         turnTime = 5f;
-        base.SendMessage("SetObjSpeed", speed);
-        base.SendMessage("SetObjDirection", direction);
+        SendMessage("SetObjSpeed", speed);
+        SendMessage("SetObjDirection", direction);
         ani = GetComponent<tk2dSpriteAnimator>();
         playAni = " ";
-        decorAni = base.transform.FindChild("TileDecor").GetComponent<tk2dSpriteAnimator>();
+        decorAni = transform.FindChild("TileDecor").GetComponent<tk2dSpriteAnimator>();
         EnterRoom();
         DefaultDirection();
     }
@@ -104,14 +104,14 @@ public class A_NPCAI : MonoBehaviour
 
     private void ActionCheck()
     {
-        float seconds = (float)Globals.GetRandom(60, 90) / 10f;
+        float seconds = Globals.GetRandom(60, 90) / 10f;
         turning = true;
         Wait(seconds, "RandomTurn");
     }
 
     private void ReadMe()
     {
-        Globals.curWorldObj = base.name;
+        Globals.curWorldObj = name;
         Globals.textboxID = speechID;
         Globals.maleNPC = maleNPC;
         Globals.displayNameID = displayID;
@@ -182,7 +182,7 @@ public class A_NPCAI : MonoBehaviour
         {
             walkable = false;
         }
-        if (base.name.Contains("01_"))
+        if (name.Contains("01_"))
         {
             print("Walkable: " + walkable);
         }
@@ -190,15 +190,15 @@ public class A_NPCAI : MonoBehaviour
 
     private void Spawn(string obj, Vector3 pos)
     {
-        Globals.Spawn(obj, pos, base.transform.position);
+        Globals.Spawn(obj, pos, transform.position);
     }
 
     private void EnterRoom()
     {
-        Vector3 position = GameObject.Find(Globals.tileMapName + " (Parent)(Clone)").transform.FindChild("NPCs").FindChild(npcID + "_NPCNode_01").transform.position;
-        base.transform.position = new Vector3(position.x, position.y, base.transform.position.z);
+        Vector3 node = GameObject.Find(Globals.tileMapName + " (Parent)(Clone)").transform.FindChild("NPCs").FindChild(npcID + "_NPCNode_01").transform.position;
+        transform.position = new Vector3(node.x, node.y, transform.position.z);
         SendMessage("CenterGrid");
-        base.transform.FindChild("Probe").SendMessage("ResetOcc");
+        transform.FindChild("Probe").SendMessage("ResetOcc");
     }
 
     private void SetDirection(int d)
@@ -311,7 +311,7 @@ public class A_NPCAI : MonoBehaviour
         SendMessage("SetObjSpeed", speed);
         SendMessage("SetObjDirection", direction);
         moving = !GetComponent<C_TileAlignment>().probeOcc;
-        if (base.name.Contains("01_"))
+        if (name.Contains("01_"))
         {
             print("Move This: " + moving);
         }
@@ -343,16 +343,16 @@ public class A_NPCAI : MonoBehaviour
 
     private void AnimateDecor(string decorTag)
     {
-        string text = "Tile_" + decorTag;
+        string clip = "Tile_" + decorTag;
         if (moving)
         {
-            text += "_Walk";
+            clip += "_Walk";
         }
-        if (text.Contains("_Gone"))
+        if (clip.Contains("_Gone"))
         {
-            text = "Gone";
+            clip = "Gone";
         }
-        decorAni.Play(text);
+        decorAni.Play(clip);
     }
 
     private void AnimateThis()
@@ -362,77 +362,77 @@ public class A_NPCAI : MonoBehaviour
             AnimateThisPony();
             return;
         }
-        string text = aniName;
+        string clip = aniName;
         if (direction == 1)
         {
-            text += "N_";
+            clip += "N_";
         }
         else if (direction == 3)
         {
-            text += "E_";
+            clip += "E_";
         }
         else if (direction == 5)
         {
-            text += "S_";
+            clip += "S_";
         }
         else if (direction == 7)
         {
-            text += "W_";
+            clip += "W_";
         }
         if (moving)
         {
             if (step == 1)
             {
-                text += "Walk1";
+                clip += "Walk1";
             }
             else if (step == 3)
             {
-                text += "Walk2";
+                clip += "Walk2";
             }
             else
             {
-                text += "Idle";
+                clip += "Idle";
             }
         }
         else
         {
-            text += "Idle";
+            clip += "Idle";
         }
-        ani.Play(text);
-        playAni = text;
+        ani.Play(clip);
+        playAni = clip;
     }
 
     private void AnimateThisPony()
     {
-        string text = "0_";
+        string clip = "0_";
         GetComponent<tk2dSprite>().FlipX = false;
         if (direction == 1)
         {
-            text += "Back_";
+            clip += "Back_";
         }
         else if (direction == 3)
         {
-            text += "Side_";
+            clip += "Side_";
         }
         else if (direction == 5)
         {
-            text += "Front_";
+            clip += "Front_";
         }
         else if (direction == 7)
         {
-            text += "Side_";
+            clip += "Side_";
             GetComponent<tk2dSprite>().FlipX = true;
         }
         if (moving)
         {
-            text += "Run";
+            clip += "Run";
         }
         else
         {
-            text += "Walk";
+            clip += "Walk";
         }
-        ani.Play(text);
-        playAni = text;
+        ani.Play(clip);
+        playAni = clip;
     }
 
     private void Wait(float sec, string str)

@@ -38,7 +38,7 @@ public class A_NPCPony : MonoBehaviour
 
     private void Start()
     {
-        npcID = base.name.Substring(0, 2);
+        npcID = name.Substring(0, 2);
         busy = false;
         moving = false;
         speed = 10f;
@@ -53,11 +53,11 @@ public class A_NPCPony : MonoBehaviour
         {
             SetTarget(GameObject.Find(leader).transform.FindChild("Follower").transform.position);
         }
-        base.SendMessage("SetObjSpeed", speed);
-        base.SendMessage("SetObjDirection", direction);
+        SendMessage("SetObjSpeed", speed);
+        SendMessage("SetObjDirection", direction);
         ani = GetComponent<tk2dSpriteAnimator>();
         playAni = " ";
-        decorAni = base.transform.FindChild("TileDecor").GetComponent<tk2dSpriteAnimator>();
+        decorAni = transform.FindChild("TileDecor").GetComponent<tk2dSpriteAnimator>();
     }
 
     private void Update()
@@ -97,7 +97,7 @@ public class A_NPCPony : MonoBehaviour
 
     private void Spawn(string obj, Vector3 pos)
     {
-        Globals.Spawn(obj, pos, base.transform.position);
+        Globals.Spawn(obj, pos, transform.position);
     }
 
     public void SetDirection(int d)
@@ -158,9 +158,9 @@ public class A_NPCPony : MonoBehaviour
     public void MoveThis()
     {
         moving = true;
-        base.SendMessage("SetObjSpeed", speed);
-        base.SendMessage("SetObjDirection", direction);
-        base.SendMessage("StartMove");
+        SendMessage("SetObjSpeed", speed);
+        SendMessage("SetObjDirection", direction);
+        SendMessage("StartMove");
     }
 
     private void EndMoveThis()
@@ -179,55 +179,55 @@ public class A_NPCPony : MonoBehaviour
 
     private void AnimateDecor(string decorTag)
     {
-        string text = "Tile_" + decorTag;
+        string clip = "Tile_" + decorTag;
         if (moving)
         {
             if (running)
             {
-                text += "_Run";
+                clip += "_Run";
             }
             else
             {
-                text += "_Walk";
+                clip += "_Walk";
             }
         }
-        if (text.Contains("_Gone"))
+        if (clip.Contains("_Gone"))
         {
-            text = "Gone";
+            clip = "Gone";
         }
-        decorAni.Play(text);
+        decorAni.Play(clip);
     }
 
     private void AnimateThis()
     {
-        string text = "0_";
+        string clip = "0_";
         GetComponent<tk2dSprite>().FlipX = false;
         if (direction == 1)
         {
-            text += "Back_";
+            clip += "Back_";
         }
         else if (direction == 3)
         {
-            text += "Side_";
+            clip += "Side_";
         }
         else if (direction == 5)
         {
-            text += "Front_";
+            clip += "Front_";
         }
         else if (direction == 7)
         {
-            text += "Side_";
+            clip += "Side_";
             GetComponent<tk2dSprite>().FlipX = true;
         }
         if (moving)
         {
-            text += "Walk";
+            clip += "Walk";
         }
         else
         {
-            text += "Idle";
+            clip += "Idle";
         }
-        ani.Play(text);
-        playAni = text;
+        ani.Play(clip);
+        playAni = clip;
     }
 }

@@ -32,7 +32,7 @@ public class A_PlayerAct : MonoBehaviour
 
     private void Start()
     {
-        base.name = "2_Player";
+        name = "2_Player";
         busy = false;
         moving = false;
         speed = 10f;
@@ -43,11 +43,11 @@ public class A_PlayerAct : MonoBehaviour
         running = false;
         lastTurn = 0f;
         turnTime = 0.5f;
-        base.SendMessage("SetObjSpeed", speed);
-        base.SendMessage("SetObjDirection", direction);
+        SendMessage("SetObjSpeed", speed);
+        SendMessage("SetObjDirection", direction);
         ani = GetComponent<tk2dSpriteAnimator>();
         playAni = " ";
-        decorAni = base.transform.FindChild("TileDecor").GetComponent<tk2dSpriteAnimator>();
+        decorAni = transform.FindChild("TileDecor").GetComponent<tk2dSpriteAnimator>();
         SetDirection(5);
     }
 
@@ -86,7 +86,7 @@ public class A_PlayerAct : MonoBehaviour
         }
         if (!busy && !Globals.textboxON && !Globals.paused)
         {
-            RaycastHit hitInfo = default(RaycastHit);
+            RaycastHit hitInfo;
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out hitInfo))
             {
@@ -197,21 +197,21 @@ public class A_PlayerAct : MonoBehaviour
 
     private void Spawn(string obj, Vector3 pos)
     {
-        Globals.Spawn(obj, pos, base.transform.position);
+        Globals.Spawn(obj, pos, transform.position);
     }
 
     private void EnterRoom()
     {
-        Vector3 position = GameObject.Find(Globals.tileMapName + " (Parent)(Clone)").transform.FindChild("Doors").FindChild(Globals.doorID + "_DoorSpawn" + Globals.doorFL)
+        Vector3 spawn = GameObject.Find(Globals.tileMapName + " (Parent)(Clone)").transform.FindChild("Doors").FindChild(Globals.doorID + "_DoorSpawn" + Globals.doorFL)
             .transform.position;
-        base.transform.position = new Vector3(position.x, position.y, base.transform.position.z);
+        transform.position = new Vector3(spawn.x, spawn.y, transform.position.z);
         if (Globals.battleReady)
         {
             GoToSavedXY();
             Globals.battleReady = false;
         }
         SendMessage("CenterGrid");
-        base.transform.FindChild("Probe").SendMessage("ResetOcc");
+        transform.FindChild("Probe").SendMessage("ResetOcc");
         if (Globals.forceDoorDirection)
         {
             SetDirection(Globals.doorDirection);
@@ -224,14 +224,14 @@ public class A_PlayerAct : MonoBehaviour
     {
         if (Globals.savedXY.x != 0f || Globals.savedXY.y != 0f)
         {
-            base.transform.position = Globals.savedXY;
+            transform.position = Globals.savedXY;
         }
     }
 
     private void StartOffFollower()
     {
         SendMessage("PreventSnap", true);
-        GameObject.Find("2_Pony").transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z + 0.1f);
+        GameObject.Find("2_Pony").transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + 0.1f);
     }
 
     private void SetDirection(int d)
@@ -327,72 +327,72 @@ public class A_PlayerAct : MonoBehaviour
 
     private void AnimateDecor(string decorTag)
     {
-        string text = "Tile_" + decorTag;
+        string clip = "Tile_" + decorTag;
         if (moving)
         {
             if (running)
             {
-                text += "_Run";
+                clip += "_Run";
             }
             else
             {
-                text += "_Walk";
+                clip += "_Walk";
             }
         }
-        if (text.Contains("_Gone"))
+        if (clip.Contains("_Gone"))
         {
-            text = "Gone";
+            clip = "Gone";
         }
-        decorAni.Play(text);
+        decorAni.Play(clip);
     }
 
     private void AnimateThis()
     {
-        string text = "Kari_";
+        string clip = "Kari_";
         if (Globals.maleAvatar)
         {
-            text = "Niko_";
+            clip = "Niko_";
         }
         if (direction == 1)
         {
-            text += "N_";
+            clip += "N_";
         }
         else if (direction == 3)
         {
-            text += "E_";
+            clip += "E_";
         }
         else if (direction == 5)
         {
-            text += "S_";
+            clip += "S_";
         }
         else if (direction == 7)
         {
-            text += "W_";
+            clip += "W_";
         }
         if (moving && !running)
         {
             if (step == 1)
             {
-                text += "Walk1";
+                clip += "Walk1";
             }
             else if (step == 3)
             {
-                text += "Walk2";
+                clip += "Walk2";
             }
             else
             {
-                text += "Idle";
+                clip += "Idle";
             }
         }
         else if (moving && running)
         {
-            text += "Run";
+            clip += "Run";
         }
         else
         {
-            text += "Idle";
+            clip += "Idle";
         }
-        ani.Play(text);
-        playAni = text;
+        ani.Play(clip);
+        playAni = clip;
     }
 }

@@ -32,7 +32,7 @@ public class A_PlayerPonyAct : MonoBehaviour
 
     private void Start()
     {
-        base.name = "2_Pony";
+        name = "2_Pony";
         busy = false;
         moving = false;
         speed = 10f;
@@ -44,11 +44,11 @@ public class A_PlayerPonyAct : MonoBehaviour
         lastTurn = 0f;
         turnTime = 0.5f;
         SetTarget(GameObject.Find("2_Player").transform.FindChild("Follower").transform.position);
-        base.SendMessage("SetObjSpeed", speed);
-        base.SendMessage("SetObjDirection", direction);
+        SendMessage("SetObjSpeed", speed);
+        SendMessage("SetObjDirection", direction);
         ani = GetComponent<tk2dSpriteAnimator>();
         playAni = " ";
-        decorAni = base.transform.FindChild("TileDecor").GetComponent<tk2dSpriteAnimator>();
+        decorAni = transform.FindChild("TileDecor").GetComponent<tk2dSpriteAnimator>();
     }
 
     private void Update()
@@ -88,7 +88,7 @@ public class A_PlayerPonyAct : MonoBehaviour
 
     private void Spawn(string obj, Vector3 pos)
     {
-        Globals.Spawn(obj, pos, base.transform.position);
+        Globals.Spawn(obj, pos, transform.position);
     }
 
     public void SetDirection(int d)
@@ -149,9 +149,9 @@ public class A_PlayerPonyAct : MonoBehaviour
     public void MoveThis()
     {
         moving = true;
-        base.SendMessage("SetObjSpeed", speed);
-        base.SendMessage("SetObjDirection", direction);
-        base.SendMessage("StartMove");
+        SendMessage("SetObjSpeed", speed);
+        SendMessage("SetObjDirection", direction);
+        SendMessage("StartMove");
     }
 
     private void EndMoveThis()
@@ -170,23 +170,23 @@ public class A_PlayerPonyAct : MonoBehaviour
 
     private void AnimateDecor(string decorTag)
     {
-        string text = "Tile_" + decorTag;
+        string clip = "Tile_" + decorTag;
         if (moving)
         {
             if (running)
             {
-                text += "_Run";
+                clip += "_Run";
             }
             else
             {
-                text += "_Walk";
+                clip += "_Walk";
             }
         }
-        if (text.Contains("_Gone"))
+        if (clip.Contains("_Gone"))
         {
-            text = "Gone";
+            clip = "Gone";
         }
-        decorAni.Play(text);
+        decorAni.Play(clip);
     }
 
     private void SwitchPonySprite()
@@ -196,34 +196,34 @@ public class A_PlayerPonyAct : MonoBehaviour
 
     private void AnimateThis()
     {
-        string text = "0_";
+        string clip = "0_";
         GetComponent<tk2dSprite>().FlipX = false;
         if (direction == 1)
         {
-            text += "Back_";
+            clip += "Back_";
         }
         else if (direction == 3)
         {
-            text += "Side_";
+            clip += "Side_";
         }
         else if (direction == 5)
         {
-            text += "Front_";
+            clip += "Front_";
         }
         else if (direction == 7)
         {
-            text += "Side_";
+            clip += "Side_";
             GetComponent<tk2dSprite>().FlipX = true;
         }
         if (moving)
         {
-            text += "Run";
+            clip += "Run";
         }
         else
         {
-            text += "Walk";
+            clip += "Walk";
         }
-        ani.Play(text);
-        playAni = text;
+        ani.Play(clip);
+        playAni = clip;
     }
 }

@@ -27,15 +27,15 @@ public class A_WildPony : MonoBehaviour
 
     private void Start()
     {
-        base.name = "Wild_" + wildKind;
+        name = "Wild_" + wildKind;
         decorTag = wildKind;
         wildReady = false;
         moving = false;
         running = false;
         speed = 10f;
         direction = 5;
-        base.SendMessage("SetObjSpeed", speed);
-        base.SendMessage("SetObjDirection", direction);
+        SendMessage("SetObjSpeed", speed);
+        SendMessage("SetObjDirection", direction);
         ani = GetComponent<tk2dSpriteAnimator>();
         playAni = " ";
         Wait(2f, "WildReady");
@@ -84,13 +84,12 @@ public class A_WildPony : MonoBehaviour
 
     private void Spawn(string obj, Vector3 pos)
     {
-        Globals.Spawn(obj, pos, base.transform.position);
+        Globals.Spawn(obj, pos, transform.position);
     }
 
     private void SeekNextSpot()
     {
-        C_TileAlignment component = GetComponent<C_TileAlignment>();
-        base.SendMessage("SetObjDirection", direction);
+        SendMessage("SetObjDirection", direction);
     }
 
     private void FaceNextSpot(int d)
@@ -149,32 +148,32 @@ public class A_WildPony : MonoBehaviour
         moving = false;
     }
 
-    private void AnimateDecor(string dcrT)
+    private void AnimateDecor(string newTag)
     {
-        decorTag = dcrT;
+        decorTag = newTag;
     }
 
     private void AnimateThis()
     {
-        string text = "Tile_" + decorTag;
+        string clip = "Tile_" + decorTag;
         if (running)
         {
-            text += "_Run";
+            clip += "_Run";
         }
         else
         {
-            text += "_Walk";
+            clip += "_Walk";
         }
-        if (text.Contains("_Gone"))
+        if (clip.Contains("_Gone"))
         {
-            text = "Gone";
+            clip = "Gone";
         }
-        if (!ani.IsPlaying(text) && !text.Equals("Gone"))
+        if (!ani.IsPlaying(clip) && !clip.Equals("Gone"))
         {
             Spawn("Tile_" + decorTag, GetComponent<C_TileAlignment>().GetMidTilePos());
         }
-        ani.Play(text);
-        playAni = text;
+        ani.Play(clip);
+        playAni = clip;
     }
 
     private void Wait(float sec, string str)

@@ -15,7 +15,7 @@ public class RPS_ArrowShifter : MonoBehaviour
 
     void Start()
     {
-        transform.position = new Vector3(.12f, .36f, -4.1f);
+        transform.position = new Vector3(rockPX, .36f, -4.1f);
         pos = transform.position;
 
         moving = false;
