@@ -652,7 +652,7 @@ public static void PickRandomTeams() {
 
 	int randomIndex = GetRandom(1,5);
 
-	int temp = randomIndex;
+	int temp;
 	
 	//Set indices
 	for (int i = 0; i < 6; i++) {

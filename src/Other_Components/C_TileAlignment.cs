@@ -78,8 +78,7 @@ public class C_TileAlignment : MonoBehaviour {
 
 
 	void CenterGrid() {
-		int newTileX = (int)transform.position.x;
-		int newTileY = (int)transform.position.y;
+		int newTileX, newTileY;
 
 		map.GetTileAtPosition(transform.position, out newTileX, out newTileY);
 
@@ -90,8 +89,8 @@ public class C_TileAlignment : MonoBehaviour {
 		}
 
 		transform.position = new Vector3(
-			transform.position.x + C_TileAlignment.tileMidX,
-			transform.position.y + C_TileAlignment.tileMidY,
+			transform.position.x + tileMidX,
+			transform.position.y + tileMidY,
 			transform.position.z);
 
 		curTilePos = map.GetTilePosition(newTileX, newTileY);
@@ -152,7 +151,7 @@ public class C_TileAlignment : MonoBehaviour {
 	public Vector3 GetMidTilePos() {
 		Vector3 tilePos = new Vector3(
 			curPos.x,
-			curPos.y + C_TileAlignment.tileMidX,
+			curPos.y + tileMidX,
 			transform.position.z);
 
 		return tilePos;
@@ -178,8 +177,8 @@ public class C_TileAlignment : MonoBehaviour {
 		SendMessage("StepUpdate");
 
 		nextPos = new Vector3(
-			nextPos.x + C_TileAlignment.tileMidX,
-			nextPos.y + C_TileAlignment.tileMidY,
+			nextPos.x + tileMidX,
+			nextPos.y + tileMidY,
 			transform.position.z);
 	}
 
@@ -196,8 +195,8 @@ public class C_TileAlignment : MonoBehaviour {
 
 		previewPos = previewTilePos;
 		previewPos = new Vector3(
-			previewPos.x + C_TileAlignment.tileMidX,
-			previewPos.y + C_TileAlignment.tileMidX,
+			previewPos.x + tileMidX,
+			previewPos.y + tileMidX,
 			transform.position.z);
 
 
@@ -219,8 +218,8 @@ public class C_TileAlignment : MonoBehaviour {
 
 		followPos = followTilePos;
 		followPos = new Vector3(
-			followPos.x + C_TileAlignment.tileMidX,
-			followPos.y + C_TileAlignment.tileMidY,
+			followPos.x + tileMidX,
+			followPos.y + tileMidY,
 			transform.position.z);
 
 		SetFollowers();

@@ -270,7 +270,7 @@ public class Saves : MonoBehaviour {
 		PlayerPrefs.SetInt("File",f);
 		Globals.playtime = GetTime();
 		Globals.autosave = GetAutoSave();
-		Globals.tileMapName = GetScene();
+		Globals.tileMapName = GetRoom();
 		Globals.doorID = GetDoor();
 		for (int i= 0; i<15; i++) Globals.itemCaps[i]=GetItemCaps(i);
 		for (int i= 0; i<25; i++) Globals.healthCaps[i]=GetHealthCaps(i);
@@ -393,7 +393,7 @@ public class Saves : MonoBehaviour {
 		{	if (PlayerPrefs.GetInt(""+Globals.playFile+"_AutoSave")>0) return true; 
 		else return false;
 	}
-	public static string GetScene ()
+	public static string GetRoom ()
 		{	return PlayerPrefs.GetString(""+Globals.playFile+"_RoomID");
 	}
 	public static string GetDoor()
