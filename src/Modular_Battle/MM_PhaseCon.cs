@@ -67,14 +67,14 @@ public class MM_PhaseCon : MonoBehaviour {
 	}
 
 	void SyncGlobalPhase() {
-		Globals.phase = this.phase;
-		Globals.phaseBegan = this.phaseBegan;
-		Globals.phaseEnded = this.phaseEnd;
+		Globals.phase = phase;
+		Globals.phaseBegan = phaseBegan;
+		Globals.phaseEnded = phaseEnd;
 	}
 	
 	void ActPhase()
 	{
-		if(this.phase=="IntroFade"){
+		if(phase=="IntroFade"){
 			if(!phaseBegan){
 				StartPhase();
 			}
@@ -96,7 +96,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			phaseBegan = true;
 			if(phaseEnd){phaseBegan = false; phase = "IntroP2";}
 		}
-		else if(this.phase=="IntroP2"){
+		else if(phase=="IntroP2"){
 			
 			if(!phaseBegan){
 				StartPhase();
@@ -112,7 +112,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			phaseBegan = true;
 			if(phaseEnd){phaseBegan = false; phase = "IntroP1";}
 		}
-		else if(this.phase=="IntroP1"){
+		else if(phase=="IntroP1"){
 			if(!phaseBegan){
 				StartPhase();
 			}
@@ -127,7 +127,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			phaseBegan = true;
 			if(phaseEnd){phaseBegan = false; phase = "Stats";}
 		}
-		else if(this.phase=="TurnReady"){
+		else if(phase=="TurnReady"){
 			if(!phaseBegan){
 				StartPhase();
 			}
@@ -155,7 +155,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			phaseBegan = true;
 			if(phaseEnd){phaseBegan = false;}
 		}
-		else if(this.phase=="EndTurns"){
+		else if(phase=="EndTurns"){
 			if(!phaseBegan){
 				StartPhase();
 			}
@@ -170,7 +170,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			phaseBegan = true;
 			if(phaseEnd){phaseBegan = false;}
 		}
-		else if(this.phase=="Stats"){
+		else if(phase=="Stats"){
 			if(!phaseBegan){
 				StartPhase();
 			}
@@ -192,7 +192,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			phaseBegan = true;
 			if(phaseEnd){phaseBegan = false;}
 		}
-		else if(this.phase=="Weather"){
+		else if(phase=="Weather"){
 			if(!phaseBegan){
 				StartPhase();
 			}
@@ -206,7 +206,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			phaseBegan = true;
 			if(phaseEnd){phaseBegan = false;}
 		}
-		else if(this.phase=="Malady"){
+		else if(phase=="Malady"){
 			if(!phaseBegan){
 				StartPhase();
 			}
@@ -220,7 +220,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			phaseBegan = true;
 			if(phaseEnd){phaseBegan = false;}
 		}
-		else if(this.phase=="SwapP1"){
+		else if(phase=="SwapP1"){
 			if(!phaseBegan){
 				StartPhase();
 			}
@@ -235,7 +235,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			phaseBegan = true;
 			if(phaseEnd){phaseBegan = false;}
 		}
-		else if(this.phase=="SwapP2"){
+		else if(phase=="SwapP2"){
 			if(!phaseBegan){
 				StartPhase();
 			}
@@ -250,7 +250,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			phaseBegan = true;
 			if(phaseEnd){phaseBegan = false;}
 		}
-		else if(this.phase=="P1Attack"){
+		else if(phase=="P1Attack"){
 			if(!phaseBegan){
 				StartPhase();
 			}
@@ -264,7 +264,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			phaseBegan = true;
 			if(phaseEnd){phaseBegan = false;}
 		}
-		else if(this.phase=="P2Attack"){
+		else if(phase=="P2Attack"){
 			if(!phaseBegan){
 				StartPhase();
 			}
@@ -278,7 +278,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			phaseBegan = true;
 			if(phaseEnd){phaseBegan = false;}
 		}
-		else if(this.phase=="HitP1"){
+		else if(phase=="HitP1"){
 			if(!phaseBegan){
 				StartPhase();
 			}
@@ -286,7 +286,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			if(!phaseBegan){
 				Globals.hitMissedCur = false;
 				
-				if((Globals.hitMissedP1)){Globals.hitMissedCur = true;}
+				if(Globals.hitMissedP1){Globals.hitMissedCur = true;}
 				
 				battleText.SendMessage("ReadHit", "p1");
 				Wait(0.6f, "HitP1");
@@ -296,7 +296,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			phaseBegan = true;
 			if(phaseEnd){phaseBegan = false;}
 		}
-		else if(this.phase=="HitP2"){
+		else if(phase=="HitP2"){
 			if(!phaseBegan){
 				StartPhase();
 			}
@@ -304,7 +304,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			if(!phaseBegan){
 				Globals.hitMissedCur = false;
 				
-				if((Globals.hitMissedP2)){Globals.hitMissedCur = true;}
+				if(Globals.hitMissedP2){Globals.hitMissedCur = true;}
 				
 				battleText.SendMessage("ReadHit", "p2");
 				Wait(0.6f, "HitP2");
@@ -314,7 +314,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			phaseBegan = true;
 			if(phaseEnd){phaseBegan = false;}
 		}
-		else if(this.phase=="KOP1"){
+		else if(phase=="KOP1"){
 			if(!phaseBegan){
 				StartPhase();
 			}
@@ -337,7 +337,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			phaseBegan = true;
 			if(phaseEnd){phaseBegan = false;}
 		}
-		else if(this.phase=="KOP2"){
+		else if(phase=="KOP2"){
 			if(!phaseBegan){
 				StartPhase();
 			}
@@ -359,7 +359,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			phaseBegan = true;
 			if(phaseEnd){phaseBegan = false;}
 		}
-		else if(this.phase=="WinP1"){
+		else if(phase=="WinP1"){
 			if(!phaseBegan){
 				StartPhase();
 			}
@@ -375,7 +375,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			if(phaseEnd){phaseBegan = false;}
 		}
 		
-		else if(this.phase=="WinP2"){
+		else if(phase=="WinP2"){
 			if(!phaseBegan){
 				StartPhase();
 			}
@@ -418,7 +418,7 @@ public class MM_PhaseCon : MonoBehaviour {
 			B_BattleCalc.TurnResults();
 			
 			for(int i=1; i<3; i++){
-				GameObject.Find("P"+(i)+"_Stats").SendMessage("Vanish");
+				GameObject.Find("P"+i+"_Stats").SendMessage("Vanish");
 			}
 		}
 		
@@ -449,7 +449,7 @@ public class MM_PhaseCon : MonoBehaviour {
 		}
 	}
 	
-	void Spawn(string obj, Vector3 pos){Globals.Spawn(obj, pos, this.transform.position);}
+	void Spawn(string obj, Vector3 pos){Globals.Spawn(obj, pos, transform.position);}
 
 	void HypeSlashReady(){
     	hypeReady = true;

@@ -187,20 +187,20 @@ public class MM_BattleCon : MonoBehaviour {
 	}
 
 	void NextPonyKO(string user){
-		int nextni = 0;
+		int next = 0;
 		if(user.Equals("p1")){
 			//select next non KO'd pony for p1
-			if(!Globals.p1KOs[0]){nextni = 0;}
-			else if(!Globals.p1KOs[1]){nextni = 1;}
-			else if(!Globals.p1KOs[2]){nextni = 2;}
-			Globals.SwapPonies("p1",nextni);
+			if(!Globals.p1KOs[0]){next = 0;}
+			else if(!Globals.p1KOs[1]){next = 1;}
+			else if(!Globals.p1KOs[2]){next = 2;}
+			Globals.SwapPonies("p1",next);
 		}
 		else{
 			//select next non KO'd pony for p2
-			if(!Globals.p2KOs[0]){nextni = 0;}
-			else if(!Globals.p2KOs[1]){nextni = 1;}
-			else if(!Globals.p2KOs[2]){nextni = 2;}
-			Globals.SwapPonies("p2",nextni);
+			if(!Globals.p2KOs[0]){next = 0;}
+			else if(!Globals.p2KOs[1]){next = 1;}
+			else if(!Globals.p2KOs[2]){next = 2;}
+			Globals.SwapPonies("p2",next);
 		}
 	}
 	
@@ -353,14 +353,14 @@ public class MM_BattleCon : MonoBehaviour {
 
 	void BattleSetup(){
 
-		string bCameraPosition = "Meadow";
+		string arena = "Meadow";
 		if(Globals.tileMapName.Contains("Cave")){
-			bCameraPosition = "Cave_Dank";
+			arena = "Cave_Dank";
 		}
 		else if(Globals.tileMapName.Contains("Houses")){
-			bCameraPosition = "Gym_Iris";
+			arena = "Gym_Iris";
 		}
-		arenaBackground.Play (bCameraPosition);
+		arenaBackground.Play (arena);
 
 		Globals.p2TrainerName = Globals.battleWho; //wild or someone
 		
@@ -388,20 +388,20 @@ public class MM_BattleCon : MonoBehaviour {
 	}
 
 	void MultiHit(bool p1){
-		int mhc = 0;
+		int hitCount = 0;
 		if(p1){
-			mhc = Globals.multiHitCountP1;
+			hitCount = Globals.multiHitCountP1;
 		}
 		else{
-			mhc = Globals.multiHitCountP2;
+			hitCount = Globals.multiHitCountP2;
 		}
 
 		if(p1){
-			GameObject.Find("MultiHitIcon_P2").SendMessage("MultiHit",mhc);
+			GameObject.Find("MultiHitIcon_P2").SendMessage("MultiHit",hitCount);
 			GameObject.Find("MultiHitIcon_P2").SendMessage("ViolentShake");
 		}
 		else{
-			GameObject.Find("MultiHitIcon_P1").SendMessage("MultiHit",mhc);
+			GameObject.Find("MultiHitIcon_P1").SendMessage("MultiHit",hitCount);
 			GameObject.Find("MultiHitIcon_P1").SendMessage("ViolentShake");
 		}
 	}

@@ -29,7 +29,7 @@ public class M_ClassMatchUp : MonoBehaviour {
 		string color = "B";
 		string rowP = "A. " + moveClassP;
 		string rowS = "A. " + moveClassS;
-		string col = "D. " + myClass + "";//cols are caps every first letter.
+		string col = "D. " + myClass;//cols are caps every first letter.
 		string factorP, factorS;
 		float fullFactor = 1;
 

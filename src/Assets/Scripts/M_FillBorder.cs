@@ -17,9 +17,9 @@ public class M_FillBorder : MonoBehaviour {
 		string fillType = "0";
 		if (name.Equals("HPBorder")) {
 			fillVar = transform.parent.GetComponent<tk2dClippedSprite>().ClipRect.width;
-			if (transform.parent.transform.parent.name.Contains("PlayerBox"))
+			if (transform.parent.parent.name.Contains("PlayerBox"))
 				fillType = "HP_Player";
-			else if (transform.parent.transform.parent.name.Contains("EnemyBox"))
+			else if (transform.parent.parent.name.Contains("EnemyBox"))
 				fillType = "HP_Enemy";
 			else
 				fillType = "HP_Player";

@@ -19,13 +19,13 @@ public class M_FillMeter : MonoBehaviour {
 		string fillType = "0";
 		if (name.Equals("HPBar")) {
 			if (transform.parent.name.Contains("PlayerBox")) {
-				fillVar = (((float)Globals.p1HPcur[Globals.p1PartyNum])/(float)(Globals.p1HPmax));
+				fillVar = (float)Globals.p1HPcur[Globals.p1PartyNum]/Globals.p1HPmax;
 				fillType = "HP_Player";
 				if (fillVar <= 0.3f) { Globals.p1MAL = true; }
 				else { Globals.p1MAL = false; }
 			}
 			else if (transform.parent.name.Contains("EnemyBox")) {
-				fillVar = (((float)Globals.p2HPcur[Globals.p2PartyNum])/(float)(Globals.p2HPmax));
+				fillVar = (float)Globals.p2HPcur[Globals.p2PartyNum]/Globals.p2HPmax;
 				fillType = "HP_Enemy";
 				if (fillVar <= 0.3f) { Globals.p2MAL = true; }
 				else { Globals.p2MAL = false; }
@@ -36,14 +36,14 @@ public class M_FillMeter : MonoBehaviour {
 				else { Globals.p1MAL = false; }
 			} else {
 				//is a 'loose' hp bar
-				fillVar = (((float)Globals.p1HPcur[Globals.p1PartyNum])/(float)(Globals.p1HPmax));
+				fillVar = (float)Globals.p1HPcur[Globals.p1PartyNum]/Globals.p1HPmax;
 				fillType = "HP_Player";
 			}
 		} else if (name.Equals("EXPBar")) {
-			fillVar = ((float)Globals.cExp/(float)Globals.mExp);
+			fillVar = (float)Globals.cExp/Globals.mExp;
 			fillType = "EXP_Battle";
 		} else if (name.Equals("PartyExpFill")) {
-			fillVar = ((float)Globals.cExp/(float)Globals.mExp);
+			fillVar = (float)Globals.cExp/Globals.mExp;
 			fillType = "EXP_Party";
 		}
 		Rect dRect = GetComponent<tk2dClippedSprite>().ClipRect;

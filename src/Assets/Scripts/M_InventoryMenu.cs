@@ -22,15 +22,15 @@ public class M_InventoryMenu : MonoBehaviour {
 		}
 
 		//fetch categories
-		catBtn_Health = (GameObject.Find("Cat_HealthCaps")).GetComponent<tk2dSpriteAnimator>();
+		catBtn_Health = GameObject.Find("Cat_HealthCaps").GetComponent<tk2dSpriteAnimator>();
 		catTxt_Health = GameObject.Find("Cat_HealthCaps").transform.FindChild("Text").GetComponent<TextMesh>();
-		catBtn_Battle = (GameObject.Find("Cat_BattleItems")).GetComponent<tk2dSpriteAnimator>();
+		catBtn_Battle = GameObject.Find("Cat_BattleItems").GetComponent<tk2dSpriteAnimator>();
 		catTxt_Battle = GameObject.Find("Cat_BattleItems").transform.FindChild("Text").GetComponent<TextMesh>();
-		catBtn_Move = (GameObject.Find("Cat_MoveTutors")).GetComponent<tk2dSpriteAnimator>();
+		catBtn_Move = GameObject.Find("Cat_MoveTutors").GetComponent<tk2dSpriteAnimator>();
 		catTxt_Move = GameObject.Find("Cat_MoveTutors").transform.FindChild("Text").GetComponent<TextMesh>();
-		catBtn_Item = (GameObject.Find("Cat_ItemCaps")).GetComponent<tk2dSpriteAnimator>();
+		catBtn_Item = GameObject.Find("Cat_ItemCaps").GetComponent<tk2dSpriteAnimator>();
 		catTxt_Item = GameObject.Find("Cat_ItemCaps").transform.FindChild("Text").GetComponent<TextMesh>();
-		catBtn_Gem = (GameObject.Find("Cat_CaptureGems")).GetComponent<tk2dSpriteAnimator>();
+		catBtn_Gem = GameObject.Find("Cat_CaptureGems").GetComponent<tk2dSpriteAnimator>();
 		catTxt_Gem = GameObject.Find("Cat_CaptureGems").transform.FindChild("Text").GetComponent<TextMesh>();
 
 		//fetch arrows

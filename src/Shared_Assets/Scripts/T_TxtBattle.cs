@@ -91,40 +91,28 @@ public class T_TxtBattle : MonoBehaviour {
 		Btn_On();
 	}
 	private void ReadLose() {
-		string p = "PlayerLose";
-		
-		Read(p);
+		Read("PlayerLose");
 		Btn_On();
 	}
 	private void ReadPay() {
-		string p = "PlayerPay";
-		
-		Read(p);
+		Read("PlayerPay");
 		Btn_On();
 	}
 	private void ReadExp() {
-		string p = "GetExp";
-		
-		Read(p);
+		Read("GetExp");
 		Btn_On();
 	}
 	private void ReadActionSelect() {
-		string p = "P1ActionSelect";
-		
-		Read(p);
+		Read("P1ActionSelect");
 		aniArw.Play("Arrow_Small");
 		mm.SendMessage("Btn_RunOn");
 	}
 	private void ReadMoveSelect() {
-		string p = "MoveSelect";
-		
-		Read(p);
+		Read("MoveSelect");
 		aniArw.Play("Arrow_Small");
 	}
 	private void ReadAttackP1() {
-		string p = "PlayerMove";
-		
-		Read(p);
+		Read("PlayerMove");
 	}
 	private void ReadAttackP2() {
 		string p;
@@ -173,18 +161,12 @@ public class T_TxtBattle : MonoBehaviour {
 		Read(p);
 	}
 	private void ReadSwapP2() {
-		string p = "TrainerSwap";
-		
-		Read(p);
+		Read("TrainerSwap");
 	}
 	private void ReadKOP1() {
-		string p = "PlayerKO";
-		
-		Read(p);
+		Read("PlayerKO");
 	}
 	private void ReadKOP2() {
-		string p = "TrainerKO";
-		
-		Read(p);
+		Read("TrainerKO");
 	}
 }

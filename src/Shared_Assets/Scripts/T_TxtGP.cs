@@ -71,8 +71,8 @@ public class T_TxtGP : MonoBehaviour {
 	}
 	
 	void HorizontalGP() {
-		txtCur = string.Empty + string.Format("{0:00}", Globals.p1GPcur[Globals.p1PartyNum, Globals.p1SelectedMove]);
-		txtMax = string.Empty + string.Format("{0:00}", Globals.p1GPmax);
+		txtCur = string.Format("{0:00}", Globals.p1GPcur[Globals.p1PartyNum, Globals.p1SelectedMove]);
+		txtMax = string.Format("{0:00}", Globals.p1GPmax);
 
 		txt = "GP: " + txtCur + "/" + txtMax;
 		
@@ -84,8 +84,8 @@ public class T_TxtGP : MonoBehaviour {
 	}
 	
 	void VerticalGP() {
-		txtCur = string.Empty + string.Format("{0:00}", Globals.p1GPcur[Globals.p1PartyNum, Globals.p1SelectedMove]);
-		txtMax = string.Empty + string.Format("{0:00}", Globals.p1GPmax);
+		txtCur = string.Format("{0:00}", Globals.p1GPcur[Globals.p1PartyNum, Globals.p1SelectedMove]);
+		txtMax = string.Format("{0:00}", Globals.p1GPmax);
 		
 		transform.FindChild("GP_Txt2").GetComponent<TextMesh>().text = txtCur;
 		transform.FindChild("GP_Txt3").GetComponent<TextMesh>().text = txtMax;

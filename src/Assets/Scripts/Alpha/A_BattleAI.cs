@@ -15,13 +15,13 @@ public class A_BattleAI : MonoBehaviour
     private void AI_ChooseMove()
     {
         Globals.p2WillSwap = false;
-        int d = Globals.GetRandom(1, 10);
-        if (d < 5)
+        int roll = Globals.GetRandom(1, 10);
+        if (roll < 5)
         {
-            int num = Globals.GetRandom(0, 2);
-            if (num != Globals.p2PartyNum && !Globals.p2KOs[num])
+            int pony = Globals.GetRandom(0, 2);
+            if (pony != Globals.p2PartyNum && !Globals.p2KOs[pony])
             {
-                Globals.WillSwapToPony("p2", num);
+                Globals.WillSwapToPony("p2", pony);
             }
         }
         int mb = Globals.GetRandom(0, 3);

@@ -303,11 +303,11 @@ public class B_BattleCalc : MonoBehaviour
 		if (atkr.Equals ("p1") && defr.Equals ("p2"))
 		{
 			if (Globals.p1HIT.Equals ("Contact")) {
-				totalDamage += (Globals.p1StatATK);
-				totalDamage -= (Globals.p2StatDEF);
+				totalDamage += Globals.p1StatATK;
+				totalDamage -= Globals.p2StatDEF;
 			} else if (Globals.p1HIT.Equals ("Energy")) {
-				totalDamage += (Globals.p1StatEATK);
-				totalDamage -= (Globals.p2StatEDEF);
+				totalDamage += Globals.p1StatEATK;
+				totalDamage -= Globals.p2StatEDEF;
 			}
 		}
 		else if (atkr.Equals ("p2") && defr.Equals ("p1"))
@@ -316,8 +316,8 @@ public class B_BattleCalc : MonoBehaviour
 				totalDamage += Globals.p2StatATK;
 				totalDamage -= Globals.p1StatDEF;
 			} else if (Globals.p2HIT.Equals ("Energy")) {
-				totalDamage += (Globals.p2StatEATK);
-				totalDamage -= (Globals.p1StatEDEF);
+				totalDamage += Globals.p2StatEATK;
+				totalDamage -= Globals.p1StatEDEF;
 			}
 		}
 		
@@ -428,11 +428,6 @@ public class B_BattleCalc : MonoBehaviour
 			p2_Malady = csvMal;
 			p2_Extra = csvExtra;
 		}
-		
-		string[] su = csvAltU.Split ('|');
-		string[] st = csvAltT.Split ('|');
-		string[] sm = csvMal.Split ('|');
-		string[] se = csvExtra.Split ('|');
 	}
 	
 	// This is the actual damage est
@@ -491,7 +486,7 @@ public class B_BattleCalc : MonoBehaviour
 			if (totalP2HP < 0)
 				totalP2HP = 0;
 			
-			Globals.percHP_P2 = (((float)(startP2HP - totalP2HP) / (float)Globals.p2HPmax) * 100.0f);
+			Globals.percHP_P2 = (float)(startP2HP - totalP2HP) / Globals.p2HPmax * 100.0f;
 			
 			/***** If the move scores a critical hit, against any super-effective matchup, WOW!!! *****/
 			
@@ -537,7 +532,7 @@ public class B_BattleCalc : MonoBehaviour
 			if (totalP1HP < 0)
 				totalP1HP = 0;
 			
-			Globals.percHP_P1 = (((float)(startP1HP - totalP1HP) / (float)Globals.p1HPmax) * 100.0f);
+			Globals.percHP_P1 = (float)(startP1HP - totalP1HP) / Globals.p1HPmax * 100.0f;
 			
 			/***** If the move scores a critical hit, against any super-effective matchup, WOW!!! *****/
 			
@@ -664,14 +659,14 @@ public class B_BattleCalc : MonoBehaviour
 	// Impact particles spawn
 	public static void ImpactParticles (string who)
 	{
-		int opengl = 2;
+		int impact = 2;
 		
 		if (Globals.defender.Equals("p1"))
-			opengl = p1_impact;
+			impact = p1_impact;
 		else
-			opengl = p2_impact;
+			impact = p2_impact;
 		
-		if (opengl > 0)
+		if (impact > 0)
 		{
 			Vector3 toSpawnP = GameObject.Find ("P1_Pos").transform.FindChild("Center").transform.position;
 			
@@ -830,11 +825,11 @@ public class B_BattleCalc : MonoBehaviour
 		
 		hpTimer = Time.deltaTime;
 		
-		float temper = hpTimer / hpTotalTime;
+		float progress = hpTimer / hpTotalTime;
 		
 		if (defr.Equals ("p1")) {
 			if (totalP1HP <= hpBar1) {
-				hpBar1 = Mathf.Lerp(Globals.p1HPcur[Globals.p1PartyNum], totalP1HP, temper);
+				hpBar1 = Mathf.Lerp(Globals.p1HPcur[Globals.p1PartyNum], totalP1HP, progress);
 				Globals.p1HPcur[Globals.p1PartyNum] = (int)hpBar1;
 				
 				if (hpBar1 <= totalP1HP) {
@@ -843,7 +838,7 @@ public class B_BattleCalc : MonoBehaviour
 					NextStep();
 				}
 			} else if (totalP1HP > hpBar1) {
-				hpBar1 = Mathf.Lerp(Globals.p1HPcur[Globals.p1PartyNum], totalP1HP, temper);
+				hpBar1 = Mathf.Lerp(Globals.p1HPcur[Globals.p1PartyNum], totalP1HP, progress);
 				Globals.p1HPcur[Globals.p1PartyNum] = (int)hpBar1;
 				
 				if (hpBar1 >= totalP1HP) {
@@ -854,7 +849,7 @@ public class B_BattleCalc : MonoBehaviour
 			}
 		} else {
 			if (totalP2HP <= hpBar2) {
-				hpBar2 = Mathf.Lerp(Globals.p2HPcur[Globals.p2PartyNum], totalP2HP, temper);
+				hpBar2 = Mathf.Lerp(Globals.p2HPcur[Globals.p2PartyNum], totalP2HP, progress);
 				Globals.p2HPcur[Globals.p2PartyNum] = (int)hpBar2;
 				
 				if (hpBar2 <= totalP2HP) {
@@ -863,7 +858,7 @@ public class B_BattleCalc : MonoBehaviour
 					NextStep();
 				}
 			} else if (totalP2HP > hpBar2) {
-				hpBar2 = Mathf.Lerp(Globals.p2HPcur[Globals.p2PartyNum], totalP2HP, temper);
+				hpBar2 = Mathf.Lerp(Globals.p2HPcur[Globals.p2PartyNum], totalP2HP, progress);
 				Globals.p2HPcur[Globals.p2PartyNum] = (int)hpBar2;
 				
 				if (hpBar2 >= totalP2HP) {
@@ -921,7 +916,7 @@ public class B_BattleCalc : MonoBehaviour
 			CheckKO(false);
 		}
 		
-		dataTurn = "TURN DATA: " + "\nP1 MOVE: " + Globals.p1PrintedMove[Globals.p1SelectedMove] + " | " + Globals.classMatchVs_P2
+		dataTurn = "TURN DATA: \nP1 MOVE: " + Globals.p1PrintedMove[Globals.p1SelectedMove] + " | " + Globals.classMatchVs_P2
 			+ "\nP2 MOVE: " + Globals.p2PrintedMove[Globals.p2SelectedMove] + " | " + Globals.classMatchVs_P1
 				+ "\nP1 SPD: " + p1_SPD + "  |  P2 SPD: " + p2_SPD
 				+ "\nP1 Crit: " + Globals.hitCriticalP1 + "  |  P2 Crit: " + Globals.hitCriticalP2

@@ -71,7 +71,6 @@ public class P_PonyData : MonoBehaviour
         string pclass = Globals.GetByRowCol(pn, "P. Class");
         string sclass = Globals.GetByRowCol(pn, "S. Class");
         string size_f = Globals.GetByRowCol(pn, "Size");
-        string size_u = Globals.GetByRowCol(pn, "Size_U");
 		
 		if (user.Equals("p2"))
 		{

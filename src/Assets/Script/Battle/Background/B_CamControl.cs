@@ -122,18 +122,18 @@ public class B_CamControl : MonoBehaviour {
     void MoveTo(string n) // camera movement
     {
         GameObject target = GameObject.Find(n);
-        Vector3 v3 = target.transform.position;
+        Vector3 targetPos = target.transform.position;
 
         if (n.Contains("_Pony") || n.Contains("_Pos"))
         {
-            v3 = target.transform.FindChild("Focus").transform.position; // combatant focus point
+            targetPos = target.transform.FindChild("Focus").transform.position; // combatant focus point
         }
 
-        followSpot.transform.position = Vector3.MoveTowards(followSpot.transform.position,v3,(Time.deltaTime * 100f));
+        followSpot.transform.position = Vector3.MoveTowards(followSpot.transform.position,targetPos,(Time.deltaTime * 100f));
 
-        if (Globals.MovedClose(followSpot.transform.position,v3))
+        if (Globals.MovedClose(followSpot.transform.position,targetPos))
         {
-            followSpot.transform.position = v3;
+            followSpot.transform.position = targetPos;
 
             if (Globals.MovedClose(transform.position, followSpot.transform.position)) // stop camera move dead when camera close
             {
@@ -144,24 +144,24 @@ public class B_CamControl : MonoBehaviour {
     }
 
 
-    void ZoomTo(float zm)
+    void ZoomTo(float zoom)
     {
-        if (zm > cam.ZoomFactor)
+        if (zoom > cam.ZoomFactor)
         {
-            cam.ZoomFactor = Mathf.Lerp(cam.ZoomFactor, zm, (Time.deltaTime * 6));
+            cam.ZoomFactor = Mathf.Lerp(cam.ZoomFactor, zoom, (Time.deltaTime * 6));
 
-            if (zm <= cam.ZoomFactor + 0.0005f)
+            if (zoom <= cam.ZoomFactor + 0.0005f)
             {
-                cam.ZoomFactor = zm;
+                cam.ZoomFactor = zoom;
             }
         }
-        else if (zm < cam.ZoomFactor)
+        else if (zoom < cam.ZoomFactor)
         {
-            cam.ZoomFactor = Mathf.Lerp(cam.ZoomFactor, zm, (Time.deltaTime * 6));
+            cam.ZoomFactor = Mathf.Lerp(cam.ZoomFactor, zoom, (Time.deltaTime * 6));
 
-            if (zm >= cam.ZoomFactor - 0.0005f)
+            if (zoom >= cam.ZoomFactor - 0.0005f)
             {
-                cam.ZoomFactor = zm;
+                cam.ZoomFactor = zoom;
             }
         }
         else

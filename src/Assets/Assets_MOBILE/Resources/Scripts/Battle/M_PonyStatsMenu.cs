@@ -248,9 +248,7 @@ public class M_PonyStatsMenu : MonoBehaviour
 
     void StatTextColors()
     {
-        string colName = "Yellow";
-
-        bigNumSpd.SendMessage("SetTextColor", colName);
+        bigNumSpd.SendMessage("SetTextColor", "Yellow");
 
     }
 
@@ -409,7 +407,6 @@ public class M_PonyStatsMenu : MonoBehaviour
 
         for (int i = 0; i < 18; i++)
         {
-            if (i == 0) { s = "Fire"; }
             switch(i) {
                 case 0: s = "Fire"; break;
                 case 1: s = "Aqua"; break;

@@ -9,7 +9,7 @@ public class M_RayButton : MonoBehaviour
     void Start()
     {
         ani = GetComponent<tk2dSpriteAnimator>();
-        playBtn = this.name;
+        playBtn = name;
         lit = false;
     }
 
@@ -30,7 +30,7 @@ public class M_RayButton : MonoBehaviour
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out rBtn))
             {
-                if (rBtn.transform.name.Equals(this.name))
+                if (rBtn.transform.name.Equals(name))
                 {
                     lit = true;
                 }
@@ -41,17 +41,17 @@ public class M_RayButton : MonoBehaviour
 
                 if (lit)
                 {
-                    playBtn = this.name + "S";
+                    playBtn = name + "S";
                 }
                 else
                 {
-                    playBtn = this.name;
+                    playBtn = name;
                 }
             }
         }
         else
         {
-            playBtn = this.name;
+            playBtn = name;
         }
     }
 }

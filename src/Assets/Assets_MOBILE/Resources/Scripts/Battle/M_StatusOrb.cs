@@ -6,7 +6,7 @@ public class M_StatusOrb : MonoBehaviour
 
     void Start()
     {
-        ani = this.GetComponent<tk2dSpriteAnimator>();
+        ani = GetComponent<tk2dSpriteAnimator>();
     }
 
     void Update()
@@ -20,15 +20,15 @@ public class M_StatusOrb : MonoBehaviour
         string str = "";
         if (transform.parent.name.Contains("PlayerBox"))
         {
-            fv = (float)Globals.p1HPcur[Globals.p1PartyNum] / (float)Globals.p1HPmax;
+            fv = (float)Globals.p1HPcur[Globals.p1PartyNum] / Globals.p1HPmax;
             
         }else if (transform.parent.name.Contains("EnemyBox"))
         {
-            fv = (float)Globals.p2HPcur[Globals.p2PartyNum] / (float)Globals.p2HPmax;
+            fv = (float)Globals.p2HPcur[Globals.p2PartyNum] / Globals.p2HPmax;
         }
         else if (transform.parent.name.Contains("PonyPartyBox_"))
         {
-            fv = (float)Globals.p1HPcur[Globals.ToInt(transform.parent.name.Substring(13, 1)) - 1] / (float)Globals.p1HPmax;
+            fv = (float)Globals.p1HPcur[Globals.ToInt(transform.parent.name.Substring(13, 1)) - 1] / Globals.p1HPmax;
         }
 
         ColorOrb(fv, str);
