@@ -54,12 +54,12 @@ public class EMv_ScatterBomb : MonoBehaviour {
     // # Special FUNCTIONS # \\
 
     void ResetTargets(){
-        Vector3 P1Target = new Vector3(pony1.transform.position.x+targetX, pony1.transform.position.y+0.02f, objToss.transform.position.z);
-        Vector3 P2Target = new Vector3(pony2.transform.position.x+targetX, pony2.transform.position.y+0.02f, objToss.transform.position.z);
+        Vector3 p1Target = new Vector3(pony1.transform.position.x+targetX, pony1.transform.position.y+0.02f, objToss.transform.position.z);
+        Vector3 p2Target = new Vector3(pony2.transform.position.x+targetX, pony2.transform.position.y+0.02f, objToss.transform.position.z);
         if(p1){
-            SendMessage("SetTarget", P2Target);
+            SendMessage("SetTarget", p2Target);
         } else {
-            SendMessage("SetTarget", P1Target);
+            SendMessage("SetTarget", p1Target);
         }
     }
     void KillSwitch(){

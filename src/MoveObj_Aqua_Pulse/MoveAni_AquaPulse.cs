@@ -28,7 +28,7 @@ public class MoveAni_AquaPulse : MonoBehaviour
     public bool p1 = true;
 
     void Start () {
-    this.name = "MoveObj_Aqua Pulse";
+    name = "MoveObj_Aqua Pulse";
 
     p1 = Globals.activeP1Move;
 

@@ -24,7 +24,7 @@ public class MoveAni_Bite : MonoBehaviour
     public bool p1 = true;
 
     void Start () {
-    this.name = "MoveObj_Bite";
+    name = "MoveObj_Bite";
 
     p1 = Globals.activeP1Move;
 

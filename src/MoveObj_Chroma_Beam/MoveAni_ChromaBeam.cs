@@ -24,7 +24,7 @@ public class MoveAni_ChromaBeam : MonoBehaviour
 	public bool p1 = true;
 	
 	void Start () {
-        this.name = "MoveObj_Chroma Beam";
+        name = "MoveObj_Chroma Beam";
 
         p1 = Globals.activeP1Move;
 		
@@ -162,24 +162,24 @@ public class MoveAni_ChromaBeam : MonoBehaviour
 	
 	void PositionParts()
     {
-        Vector3 P1 = pony1.transform.position;
-        Vector3 P2 = pony2.transform.position;
+        Vector3 pos1 = pony1.transform.position;
+        Vector3 pos2 = pony2.transform.position;
 		if (p1)
 		{
 			objCast.transform.position = pony1.transform.FindChild("Emitter").transform.position;
 			objHit.transform.position = new Vector3(
-				P2.x,
-                P2.y + 0.15f,
-				P2.z + 1.1f);
+				pos2.x,
+                pos2.y + 0.15f,
+				pos2.z + 1.1f);
 		}
 		else
 		{
 			FlipAni();
             objCast.transform.position = pony2.transform.FindChild("Emitter").transform.position;
             objHit.transform.position = new Vector3(
-				P1.x,
-                P1.y + 0.15f,
-				P1.z + 1.1f);
+				pos1.x,
+                pos1.y + 0.15f,
+				pos1.z + 1.1f);
 		}
 	}
 	

@@ -25,7 +25,7 @@ public class MoveAni_AquaJet : MonoBehaviour
     public bool p1 = true;
 
     void Start () {
-    this.name = "MoveObj_Waterjet";
+    name = "MoveObj_Waterjet";
 
     p1 = Globals.activeP1Move;
 

@@ -12,7 +12,7 @@ public class E_HypeSlash : MonoBehaviour {
 	Vector3 targetPosP1, targetPosP2;
 
 	//Misc
-	bool newPhase, solo, sP1; //solo for one pony only
+	bool newPhase, solo, soloP1; //solo for one pony only
 
 	// Use this for initialization
 	void Start () {
@@ -28,7 +28,7 @@ public class E_HypeSlash : MonoBehaviour {
 		aniSlash.Play("0");
 
 		solo=true;
-		sP1=true;
+		soloP1=true;
 		speed=1;
 		targetPosP1=transform.position;
 		targetPosP2=targetPosP1;
@@ -55,7 +55,7 @@ public class E_HypeSlash : MonoBehaviour {
 			} else {
 				//Moving Pony
 				if(solo) {
-					if(sP1) {
+					if(soloP1) {
 					MovingCard(true);
 					} else {
 					MovingCard(false); 
@@ -75,7 +75,7 @@ public class E_HypeSlash : MonoBehaviour {
 			} else {
 				//Moving Pony
 				if(solo) {
-					if(sP1) {
+					if(soloP1) {
 					MovingCard(true);
 					} else {
 					MovingCard(false);
@@ -92,7 +92,7 @@ public class E_HypeSlash : MonoBehaviour {
 			} else {
 				//Moving Pony
 				if(solo) {
-					if(sP1) {
+					if(soloP1) {
 					MovingCard(true);
 					} else {
 					MovingCard(false);
@@ -134,7 +134,7 @@ public class E_HypeSlash : MonoBehaviour {
 	
 	void HypeSingle(bool p1) {
 		solo=true;
-		sP1=p1;
+		soloP1=p1;
 		SpawnCards();
 	}
 	
@@ -169,11 +169,10 @@ public class E_HypeSlash : MonoBehaviour {
 		}
 		speed*=5;
 
-		Vector3 v3;
 		if(p1) {
-			v3=new Vector3 (xVal,objCardP1.transform.position.y,objCardP1.transform.position.z); targetPosP1=v3;
+			targetPosP1=new Vector3 (xVal,objCardP1.transform.position.y,objCardP1.transform.position.z);
 		} else {
-			v3=new Vector3 (xVal,objCardP2.transform.position.y,objCardP2.transform.position.z); targetPosP2=v3;
+			targetPosP2=new Vector3 (xVal,objCardP2.transform.position.y,objCardP2.transform.position.z);
 		}
 	}
 	
@@ -187,9 +186,9 @@ public class E_HypeSlash : MonoBehaviour {
 	
 	bool CardPointReached() { //Check if the card pony has finished moving
 		if(solo) {
-			if(sP1) {
+			if(soloP1) {
 				if(objCardP1.transform.position.x>=1.59f) { return true; }	
-			} if(!sP1) {
+			} if(!soloP1) {
 				if(objCardP2.transform.position.x<=-1.59f) { return true; }
 			}
 		} else {
@@ -200,9 +199,9 @@ public class E_HypeSlash : MonoBehaviour {
 
 	 //~~~~~~~~~~~~~~~~~~~~~~~~~~~~ SENDMESSAGE 
 	void PonyCry() {
-		if(solo && sP1) {
+		if(solo && soloP1) {
 			GameObject.Find("P1_Pony").SendMessage("PonyCry");
-		} else if(solo && !sP1) {
+		} else if(solo && !soloP1) {
 			GameObject.Find("P2_Pony").SendMessage("PonyCry");
 		} else if(!solo) {
 			GameObject.Find("P1_Pony").SendMessage("PonyCry");
@@ -211,9 +210,9 @@ public class E_HypeSlash : MonoBehaviour {
 	}
 
 	void HypeSlashFinished() {
-		if(solo && sP1) {
+		if(solo && soloP1) {
 			GameObject.Find("P1_Pony").SendMessage("HypeSlashFinished",true);
-		} else if(solo && !sP1) {
+		} else if(solo && !soloP1) {
 			GameObject.Find("P2_Pony").SendMessage("HypeSlashFinished",true);
 		} else if(!solo) {
 			GameObject.Find("P1_Pony").SendMessage("HypeSlashFinished",false);

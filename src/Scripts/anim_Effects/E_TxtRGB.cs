@@ -130,11 +130,10 @@ public class E_TxtRGB : MonoBehaviour {
 		int p=(int)Globals.percHP_P1;
 		if(!p1) { p=(int)Globals.percHP_P2; }
 		
-		string s=string.Empty; string ps="50";
+		string s=string.Empty;
 		if(p>lastPerc) { s="+"; }
 		if(p<lastPerc) { s="-"; }
-		ps=string.Empty+p;
-		txt.text=s+ps+"%";
+		txt.text=s+p+"%";
 		if(txt.text.Equals("0%") || txt.text.Equals("+0%") || txt.text.Equals("-0%")) { txt.text=" "; }
 	}
 

@@ -186,11 +186,11 @@ public class MoveAni_FlameWing : MonoBehaviour
 	
 	void PositionParts()
 	{
-		Vector3 posEnem = pony1.transform.position;
-		Vector3 posEgo = pony2.transform.position;
+		Vector3 pos1 = pony1.transform.position;
+		Vector3 pos2 = pony2.transform.position;
 		if (p1)
 		{
-			objCast.transform.position = new Vector3( posEnem.x, posEnem.y+.15f, objCast.transform.position.z);
+			objCast.transform.position = new Vector3( pos1.x, pos1.y+.15f, objCast.transform.position.z);
 
 			objToss.transform.position = new Vector3(objCast.transform.position.x + .15f,
 			                                        objCast.transform.position.y,
@@ -199,7 +199,7 @@ public class MoveAni_FlameWing : MonoBehaviour
 		else
 		{
 			FlipAni();
-			objCast.transform.position = new Vector3( posEgo.x, posEgo.y+.15f, objCast.transform.position.z);
+			objCast.transform.position = new Vector3( pos2.x, pos2.y+.15f, objCast.transform.position.z);
 
 			objToss.transform.position = new Vector3(objCast.transform.position.x - .15f,
 			                                        objCast.transform.position.y,

@@ -165,17 +165,17 @@ public class MoveAni_IceBeam : MonoBehaviour {
 		Vector3 pos1 = pony1.transform.position;
 		Vector3 pos2 = pony2.transform.position;
 		
-		Vector3 pos1Pty = pony1.transform.FindChild("Emitter").transform.position;
-		Vector3 pos2Pty = pony2.transform.FindChild("Emitter").transform.position;
+		Vector3 pos1Cast = pony1.transform.FindChild("Emitter").transform.position;
+		Vector3 pos2Cast = pony2.transform.FindChild("Emitter").transform.position;
 
 		if (p1){
-			objCast.transform.position = new Vector3(pos1Pty.x,pos1Pty.y, objCast.transform.position.z);
+			objCast.transform.position = new Vector3(pos1Cast.x,pos1Cast.y, objCast.transform.position.z);
 			objHit.transform.position = new Vector3(pos2.x - 0.15f, pos2.y+0.15f, objCast.transform.position.z);
 		}
 		
 		else{
 			FlipAni();
-			objCast.transform.position = new Vector3(pos2Pty.x,pos2Pty.y, objCast.transform.position.z);
+			objCast.transform.position = new Vector3(pos2Cast.x,pos2Cast.y, objCast.transform.position.z);
 			objHit.transform.position = new Vector3(pos1.x + 0.15f, pos1.y+0.15f, objCast.transform.position.z);
 		}
 	}

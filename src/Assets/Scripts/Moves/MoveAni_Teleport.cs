@@ -17,7 +17,7 @@ public class MoveAni_Teleport : MonoBehaviour {
 	
 	private int phase; 		// * 1cast, 2gone then finish
 	
-	private int loopComplex = 2;
+	private int loopsLeft = 2;
 	
 	void Start () {
 		name = "MoveObj_Teleport";
@@ -126,13 +126,13 @@ public class MoveAni_Teleport : MonoBehaviour {
 		
 		if(p1) {
 			
-			objCast.transform.position = new Vector3(pos1.x, (pos1.y + 0.15f), (objCast.transform.position.z));
+			objCast.transform.position = new Vector3(pos1.x, pos1.y + 0.15f, objCast.transform.position.z);
 			
 		} else {
 			
 			FlipAni();
 			
-			objCast.transform.position = new Vector3(pos2.x, (pos2.y + 0.15f), (objCast.transform.position.z));
+			objCast.transform.position = new Vector3(pos2.x, pos2.y + 0.15f, objCast.transform.position.z);
 			
 		}
 		

@@ -20,7 +20,7 @@ public class MoveAni_ConfuseRay : MonoBehaviour
         aniHit;
     private int
         phase,
-        loopComplex = 2;
+        loopsLeft = 2;
     public bool
         p1 = true;
             
@@ -59,7 +59,7 @@ public class MoveAni_ConfuseRay : MonoBehaviour
 
         else if (phase == 3)
         {
-            if (!aniHit.IsPlaying("Confuse Ray") && loopComplex <= 0)
+            if (!aniHit.IsPlaying("Confuse Ray") && loopsLeft <= 0)
             {
                 aniBG.Play("Tint_Chaotic_Out");
                 aniHit.Play("0");
@@ -68,7 +68,7 @@ public class MoveAni_ConfuseRay : MonoBehaviour
             }
 
             else if (!aniHit.IsPlaying("Confuse Ray"))
-            { aniHit.Play("Confuse Ray"); loopComplex--; }
+            { aniHit.Play("Confuse Ray"); loopsLeft--; }
         }
     }
 

@@ -13,15 +13,15 @@ public class MoveAni_0TossTrigger : MonoBehaviour {
     void Update() {
 
     }
-    void TossOn(bool bp1) {
+    void TossOn(bool fromP1) {
         active = true;
-        p1 = bp1;
+        p1 = fromP1;
     }
     void OnTriggerEnter(Collider other)
     {
         if (active)
         {
-            if (((p1) && other.name.Equals("HitBoxP2")) || ((!p1) && other.name.Equals("HitBoxP1")))
+            if ((p1 && other.name.Equals("HitBoxP2")) || (!p1 && other.name.Equals("HitBoxP1")))
             {
                 if (subObj)
                 {
