@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-/// Move: Toxic Sludge (any number)
+/// Move: Toxic Sludge
 //  Desc: This object is a mess, but it works.
 public class MoveAni_ToxicSludge : MonoBehaviour {
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-/// Move: Vine Attack (unknown number)
+/// Move: Vine Attack
 public class MoveAni_VineAttack : MonoBehaviour {
 
     private GameObject bCam;

@@ -297,9 +297,9 @@ public class MoveAni_EmberTornado : MonoBehaviour
 	{
 		if (obj.Equals ("Toss"))
 		{
-			for (int SM = 0; SM<count; SM++)
+			for (int i = 0; i<count; i++)
 			{
-				Wait (delay*(SM+1), "DelaySpawn_Toss"+(SM+1));
+				Wait (delay*(i+1), "DelaySpawn_Toss"+(i+1));
 			}
 		}
 	}

@@ -20,7 +20,7 @@ public class MoveAni_LockOn : MonoBehaviour {
 	// local variables
 	public bool p1 = true;
 	protected int phase;
-	protected int loopComplex = 2;
+	protected int loopsLeft = 2;
 
 	/////////////////////////////////////////////// ANIMATION ///////////////////////////////////////////////
 	
