@@ -274,20 +274,20 @@ public class M_PonyStatsMenu : MonoBehaviour
         sfx._Btn_Normal();
         Globals.idleBtnTimerL = Time.time;
 
-        int prt = Globals.p1PartyNum-1;
-        if (prt < 0 || Globals.p1KOs[prt]) {
+        int tempPartyPos = Globals.p1PartyNum-1;
+        if (tempPartyPos < 0 || Globals.p1KOs[tempPartyPos]) {
 
             if (Globals.p1PartyNum - 2 >= 0 && !Globals.p1KOs[Globals.p1PartyNum - 2])
             {
-                prt = Globals.p1PartyNum - 2;
+                tempPartyPos = Globals.p1PartyNum - 2;
             }
             else
             {
-                prt = Globals.p1PartyNum;
+                tempPartyPos = Globals.p1PartyNum;
             }
         }
 
-        Globals.SwapPonies("p1", prt);
+        Globals.SwapPonies("p1", tempPartyPos);
 
         RefreshMenu();
     }
@@ -297,21 +297,21 @@ public class M_PonyStatsMenu : MonoBehaviour
         sfx._Btn_Normal();
         Globals.idleBtnTimerL = Time.time;
 
-        int prt = Globals.p1PartyNum + 1;
-        if (prt > 2 || Globals.p1KOs[prt])
+        int tempPartyPos = Globals.p1PartyNum + 1;
+        if (tempPartyPos > 2 || Globals.p1KOs[tempPartyPos])
         {
 
             if (Globals.p1PartyNum + 2 <= 2 && !Globals.p1KOs[Globals.p1PartyNum + 2])
             {
-                prt = Globals.p1PartyNum + 2;
+                tempPartyPos = Globals.p1PartyNum + 2;
             }
             else
             {
-                prt = Globals.p1PartyNum;
+                tempPartyPos = Globals.p1PartyNum;
             }
         }
 
-        Globals.SwapPonies("p1", prt);
+        Globals.SwapPonies("p1", tempPartyPos);
 
         RefreshMenu();
     }
