@@ -7,9 +7,8 @@ namespace Example
 {
 	public static class Maps
 	{
-		const float TileSize = tk2dTileMap.TileSize;
-
-		static Vector3 Tile(int x, int y) => new Vector3(x * TileSize + TileSize / 2, y * TileSize + TileSize / 2, 0);
+		static Vector3 Tile(int x, int y) =>
+			new Vector3(x * tk2dTileMap.TileSize + tk2dTileMap.TileSize / 2, y * tk2dTileMap.TileSize + tk2dTileMap.TileSize / 2, 0);
 
 		static GameObject At(string name, GameObject parent, int x, int y, string tag = "Untagged", bool box = true)
 		{

@@ -592,14 +592,10 @@ public class MM_WorldCon : MonoBehaviour{
 	}
 	
 	private void DisableButtons(GameObject gObj){
-		foreach(tk2dButton btnComp in gObj.GetComponentsInChildren<tk2dButton>()){
-			btnComp.enabled = false;
-		}
+		Globals.DisableButtons(gObj);
 	}
 	
 	private void EnableButtons(GameObject gObj){
-		foreach(tk2dButton btnComp in gObj.GetComponentsInChildren<tk2dButton>()){
-			btnComp.enabled = true;
-		}
+		Globals.EnableButtons(gObj);
 	}
 }
